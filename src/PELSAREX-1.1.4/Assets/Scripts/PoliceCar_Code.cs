@@ -67,7 +67,7 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
                         UnityEngine.PlayerPrefs.SetInt("APolice", UnityEngine.PlayerPrefs.GetInt("APolice") + 1);
                         if (UnityEngine.PlayerPrefs.GetInt("APolice") >= 20)
                         {
-                            UnityEngine.GameObject SignButton = (UnityEngine.GameObject)UnityEngine.Instantiate((UnityEngine.GameObject)UnityEngine.Resources.Load("System/AchievementSign", typeof(UnityEngine.GameObject)));
+                            UnityEngine.GameObject SignButton = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.GameObject)UnityEngine.Resources.Load("System/AchievementSign", typeof(UnityEngine.GameObject)));
                             ((AchievementSign_Code)(SignButton.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "I SHOT THE SHERIFF";
                             UnityEngine.Object[] Images = UnityEngine.Resources.LoadAll("AchievementIcons");
                             ((AchievementSign_Code)(SignButton.GetComponent(typeof(AchievementSign_Code)))).Icon.sprite = (UnityEngine.Sprite)(Images[5] as UnityEngine.Sprite);
@@ -237,7 +237,7 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
             }
             else
             {
-                UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Instantiate(RoadBlockEFF, transform.position, transform.rotation);
+                UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(RoadBlockEFF, transform.position, transform.rotation);
                 Eff.transform.position = new UnityEngine.Vector3(Eff.transform.position.x, Eff.transform.position.y, Eff.transform.position.z + 0.1f);
                 PoliceLight.enabled = false;
                 Code.STATE = "Drive";
@@ -283,7 +283,7 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
     // For explosion effect
     public void Explode()
     {
-        UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Instantiate(ExplosionEFF, transform.position, transform.rotation);
+        UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(ExplosionEFF, transform.position, transform.rotation);
         Eff.transform.position = new UnityEngine.Vector3(Eff.transform.position.x, Eff.transform.position.y + 1, Eff.transform.position.z);
         ((UnityEngine.Animator)(Eff.GetComponent(typeof(UnityEngine.Animator)))).Play("Police");
         Destroy(Eff, 0.5f);
@@ -292,7 +292,7 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
     // For Death
     public void Death()
     {
-        UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Instantiate(BoomEFF, transform.position, transform.rotation);
+        UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(BoomEFF, transform.position, transform.rotation);
         Explode();
         Destroy(gameObject);
     }
