@@ -96,6 +96,7 @@ namespace UnityEngine
 		}
 		internal static bool IsLive(GameObject go) { return go != null && !go.destroyed && !go.isAsset; }
 		internal static GameObject[] Live() { return objects.ToArray(); }
+		public static GameObject[] Objects() { return objects.ToArray(); }
 
 		// ---- frames ----
 
@@ -103,7 +104,11 @@ namespace UnityEngine
 		{
 			Time.BeginFrame(dt);
 			Input.BeginFrame();
-			foreach (MonoBehaviour m in Behaviours<MonoBehaviour>()) if (!m.started && Runs(m)) { m.started = true; Send(m, "Start"); }
+			for (bool any = true; any; )
+			{
+				any = false;
+				foreach (MonoBehaviour m in Behaviours<MonoBehaviour>()) if (!m.started && Runs(m)) { m.started = any = true; Send(m, "Start"); }
+			}
 			StepPhysics();
 			Input.SendMouseEvents();
 			foreach (MonoBehaviour m in Behaviours<MonoBehaviour>()) if (m.started && Runs(m)) Send(m, "Update");

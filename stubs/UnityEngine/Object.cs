@@ -198,7 +198,7 @@ namespace UnityEngine
 			bool wasActive = gameObject.activeInHierarchy;
 			if (parentTransform != null) parentTransform.children.Remove(this);
 			parentTransform = value;
-			if (value != null) { value.children.Add(this); gameObject.persistent = false; }
+			if (value != null) { value.children.Add(this); gameObject.persistent = false; if (value.gameObject.isAsset && !gameObject.isAsset) Engine.Prefab(gameObject); }
 			if (worldPositionStays)
 			{
 				position = pos;

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+// Drives the game as the player does: its scene builders and its commands.
+public static class Play
+{
+	public static void Start(string scene = Scenes.Splash, int seed = 1)
+	{
+		Engine.Reset();
+		Random.InitState(seed);
+		PlayerPrefs.Path = null;
+		PlayerPrefs.DeleteAll();
+		Scenes.Start(scene);
+	}
+
+	public static void Do(params string[] commands) { foreach (string c in commands) Commands.Run(c, s => { }); }
+	public static TextMesh Text(string name) { return GameObject.Find(name).GetComponent<TextMesh>(); }
+	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+}
