@@ -64,6 +64,20 @@ public static partial class Scenes
 		Button("RateLaterBtn", menu.RatePage.transform, 0, 0);
 		Button("RateNoBtn", menu.RatePage.transform, 2, 0);
 
+		// Setup: the five power-ups to drag onto the arms, and Play. Built before the shop, whose tooltip
+		// takes a power-up's name while it is open, so that Find gets the icon.
+		Transform setup = Obj("SetupPage", null, 0, -50).transform;
+		setup.gameObject.AddComponent<Animator>().enabled = false;
+		Button("BackBtn", setup, -6, -4);
+		Button("PlayBtn", setup, 6, -4);
+		Text("LeftArm", setup, -4, -3, "LEFT ARM");
+		Text("RightArm", setup, 4, -3, "RIGHT ARM");
+		for (int p = 0; p < 5; p++)
+		{
+			GameObject icon = Button(Powerups[p], setup, -4 + 2 * p, 0, false);
+			icon.GetComponent<SpriteRenderer>().enabled = false;
+		}
+
 		// Shop page and the power-up, skill and outfit pages of the shop.
 		Transform shop = Obj("ShopPage", null, -17.7f, 0).transform;
 		Button("ShopBtn", shop, 0, 0);
@@ -126,19 +140,6 @@ public static partial class Scenes
 		Button("EndlessBtn", endless, 0, -2);
 		menu.ScoreBox = Text("EndlessScore", endless, 0, 2);
 		menu.DistBox = Text("EndlessDist", endless, 0, 1);
-
-		// Setup: the five power-ups to drag onto the arms, and Play.
-		Transform setup = Obj("SetupPage", null, 0, -50).transform;
-		setup.gameObject.AddComponent<Animator>().enabled = false;
-		Button("BackBtn", setup, -6, -4);
-		Button("PlayBtn", setup, 6, -4);
-		Text("LeftArm", setup, -4, -3, "LEFT ARM");
-		Text("RightArm", setup, 4, -3, "RIGHT ARM");
-		for (int p = 0; p < 5; p++)
-		{
-			GameObject icon = Button(Powerups[p], setup, -4 + 2 * p, 0, false);
-			icon.GetComponent<SpriteRenderer>().enabled = false;
-		}
 
 		// Restart, achievements, credits.
 		Transform restart = Obj("RestartPage", null, 17.7f, 12.5f).transform;

@@ -38,7 +38,7 @@ public static class Commands
 			case "wait": Wait(float.Parse(words[1], CultureInfo.InvariantCulture)); break;
 			case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true)); Engine.Frame(FrameTime); break;
 			case "click": Click(words[1]); break;
-			case "down": if (words.Length > 1) Input.PointAt(Clickable(words[1])); Input.PressMouse(); Engine.Frame(FrameTime); break;
+			case "down": if (words.Length > 1) Input.PointAt(Clickable(words[1])); else Input.PointAt(Input.mousePosition); Input.PressMouse(); Engine.Frame(FrameTime); break;
 			case "move": Move(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture)); break;
 			case "up": Input.ReleaseMouse(); Engine.Frame(FrameTime); break;
 			case "show": foreach (string s in Show()) print(s); break;

@@ -72,7 +72,7 @@ public class Achievements_Code : MonoBehaviour
         {
             newSprite = GameObject.Find("AchieveIcon7");
             newSprite.GetComponent<SpriteRenderer>().sprite = MyIcons[7] as Sprite;
-            if (PlayerPrefs.GetInt("APowerups") == 4)
+            if (PlayerPrefs.GetInt("APowerups") == 5)
             {
                 newSprite = GameObject.Find("AchieveIcon6");
                 newSprite.GetComponent<SpriteRenderer>().sprite = MyIcons[6] as Sprite;
@@ -121,7 +121,7 @@ public class Achievements_Code : MonoBehaviour
             newSprite.GetComponent<SpriteRenderer>().sprite = MyIcons[14] as Sprite;            
         }
         //Scream for Ice Cream
-        if (PlayerPrefs.GetInt("AIceCream") >= 1000000)
+        if (PlayerPrefs.GetInt("AIceCream") >= 1000)
         {
             newSprite = GameObject.Find("AchieveIcon15");
             newSprite.GetComponent<SpriteRenderer>().sprite = MyIcons[15] as Sprite;            

@@ -23,8 +23,8 @@ public class KTGameCenter
 		remove { authenticated -= value; }
 	}
 	public event ScoreSubmissionDelegate GCScoreSubmitted;
-	public event AchievementSubmissionDelegate GCAchievementSubmitted;
-	public event ResetAchievementsDelegate GCAchievementsReset;
+	public AchievementSubmissionDelegate GCAchievementSubmitted;
+	public ResetAchievementsDelegate GCAchievementsReset;
 
 	public void Authenticate()
 	{

@@ -245,7 +245,7 @@ namespace UnityEngine
 				bool engine = t.Assembly == typeof(Engine).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (!engine && (!f.IsPublic || f.IsNotSerialized)) continue;
+					if (!engine && !f.IsPublic) continue;
 					Type ft = f.FieldType;
 					object value = f.GetValue(from);
 					if (value is Object o) value = map.TryGetValue(o, out Object m) ? m : o;
