@@ -2,8 +2,11 @@ using Soomla.Store.Example;
 using UnityEngine;
 using Xunit;
 
-public class MenuTests
+public class MenuTests : System.IDisposable
 {
+	// No script throws in any job.
+	public void Dispose() { Assert.Empty(Engine.Errors); }
+
 	static Menu_Code Menu { get { return Camera.main.GetComponent<Menu_Code>(); } }
 	static float CameraX { get { return Camera.main.transform.position.x; } }
 
