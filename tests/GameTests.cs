@@ -379,8 +379,12 @@ public class GameTests : System.IDisposable
 		Run(12, "MAmtCar", "1", "MRewardCar", "30", "Coin", "5", "ACat", "49", "APolice", "19", "AOilTank", "19", "Sucker", "2");
 		Hero.SuckerCD = 60;
 		Hero.StackedSucker = 10;
+		Hero.APunch = new UnityScript.Lang.Array("Car", "DrunkCar");
 		Put(Prefabs.CarEFF, 0, 2);
 		Play.Do("wait 0.5");
+		Put(Prefabs.DrunkEFF, 0, 2);
+		Play.Do("wait 0.5");
+		Assert.Equal(1, PlayerPrefs.GetInt("APunch"));
 		Assert.Equal(1, PlayerPrefs.GetInt("MCurCar"));
 		Assert.Equal(35, PlayerPrefs.GetInt("Coin"));
 		Put(Prefabs.PoliceEFF, 0, 2);
@@ -399,6 +403,7 @@ public class GameTests : System.IDisposable
 		Assert.Contains("I SHOT THE SHERIFF", signs);
 		Assert.Contains("EXPLOSIVE EXCITEMENT", signs);
 		Assert.Contains("CAT WHISPERER", signs);
+		Assert.Contains("PUNCH OUT", signs);
 	}
 
 	[Fact]

@@ -137,7 +137,7 @@ public class Car_Code : MonoBehaviour
 					}
 					Ani.Play(SpritePath + "S");
 					Explode();
-					Alrilio.Suckered("Car");
+					Alrilio.Suckered(this.gameObject.name);
 				}
 				else if (!(Alrilio.VodkaCD <= 0))
 				{
@@ -146,7 +146,7 @@ public class Car_Code : MonoBehaviour
 					this.gameObject.tag = "Untagged";
 					UnityEngine.Object.Destroy(this.collider);
 					Explode();
-					Alrilio.Vodkad("Car");
+					Alrilio.Vodkad(this.gameObject.name);
 				}
 				else
 				{
