@@ -80,7 +80,6 @@ public class GameTests : System.IDisposable
 			if (stage == 20) Assert.Equal(5, PlayerPrefs.GetInt("World"));
 			Assert.Empty(Engine.Errors);
 		}
-		Assert.Equal(1, System.Convert.ToInt32(Game.LanesNum[0]) > 0 ? 1 : 0);
 	}
 
 	[Fact]

@@ -285,7 +285,6 @@ public class MenuTests : System.IDisposable
 		int before = AdMobCode.SharedCode().Requests;
 		Play.Do("wait 1", "click StageBtn");
 		Assert.Equal(before + 1, AdMobCode.SharedCode().Requests);
-		Assert.False(AdMobCode.SharedCode().bannerView.Visible);
 		Assert.Null(GameObject.Find("LeaderBtn"));
 		Assert.Empty(Engine.Errors);
 	}

@@ -4,9 +4,8 @@ public class AdMobCode
 {
 	public class Banner
 	{
-		public bool Visible { get; private set; }
-		public void Show() { Visible = false; }
-		public void Hide() { Visible = false; }
+		public void Show() { }
+		public void Hide() { }
 	}
 	public class Interstitial
 	{
