@@ -95,7 +95,6 @@ namespace UnityEngine
 			objects.Add(go);
 		}
 		internal static bool IsLive(GameObject go) { return go != null && !go.destroyed && !go.isAsset; }
-		internal static GameObject[] Live() { return objects.ToArray(); }
 		public static GameObject[] Objects() { return objects.ToArray(); }
 
 		// ---- frames ----

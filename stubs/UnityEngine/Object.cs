@@ -95,13 +95,13 @@ namespace UnityEngine
 		// Finds an active object by name; a path "Parent/Child" is not needed by the scripts.
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Engine.Live()) if (go.name == name && go.activeInHierarchy) return go;
+			foreach (GameObject go in Engine.Objects()) if (go.name == name && go.activeInHierarchy) return go;
 			return null;
 		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in Engine.Live()) if (go.tag == tag && go.activeInHierarchy) found.Add(go);
+			foreach (GameObject go in Engine.Objects()) if (go.tag == tag && go.activeInHierarchy) found.Add(go);
 			return found.ToArray();
 		}
 	}
