@@ -101,7 +101,7 @@ public class GameTests : System.IDisposable
 	public void KeysAndOnScreenButtonsSteerBoostPauseAndQuit()
 	{
 		Run(4);
-		Play.Do("key RightArrow", "key RightArrow", "key RightArrow", "wait 1");
+		Play.Do("key Z", "key RightArrow", "key RightArrow", "key RightArrow", "wait 1");
 		Assert.Equal(2f, Hero.transform.position.x, 2);
 		Play.Do("click LeftBtn", "wait 0.5");
 		Assert.Equal(1f, Hero.TargetX);
@@ -303,6 +303,9 @@ public class GameTests : System.IDisposable
 		Assert.Contains("NOT IN\nTIME", Play.Texts());
 		Assert.Equal(1, PlayerPrefs.GetInt("MaxStage", 1));
 		Assert.Equal("Lose", Game.EndSign.sprite.name);
+		Play.Do("wait 2.5");
+		Assert.NotNull(GameObject.Find("EndScreen"));
+		Assert.Equal("", Game.GeneticBtn.GetComponent<MouseEvent_Code>().FunctionTask);
 	}
 
 	[Fact]
@@ -331,7 +334,10 @@ public class GameTests : System.IDisposable
 		Put(Prefabs.CarEFF, 0, 2);
 		Play.Do("wait 1");
 		Assert.Equal("Dead", Hero.STATE);
-		Play.Do("wait 1", "key Space");
+		GameObject coin = Put(Hero.CoinEFF, 0, 8);
+		Until(() => GameObject.Find("EndScreen") != null);
+		Assert.Equal("1500", Play.Text("TotalCoins").text);
+		Object.Destroy(coin);
 		Assert.Equal("500", Play.Text("RespawnPrice").text);
 		Play.Do("click NextBtn", "wait 3");
 		Assert.Equal("Stand", Hero.STATE);
@@ -368,6 +374,9 @@ public class GameTests : System.IDisposable
 		Until(() => Hero.PedalN > 6.1f);
 		Play.Do("wait 3");
 		Assert.True(Game.RoadCount > 100);
+		Game.RoadCount = Game.RoadEnd + 2;
+		Until(() => Game.JUNCTIONING);
+		Assert.Equal(Game.RoadEnd / Game.SpawnTime, Game.TimeLeft, 0.1f);
 		Assert.Equal("Stand", Hero.STATE);
 		Assert.Null(GameObject.Find("EndScreen"));
 	}

@@ -19,6 +19,7 @@ namespace UnityEngine
 		static List<KeyValuePair<Object, float>> delayed = new List<KeyValuePair<Object, float>>();
 		static List<Object> pendingDestroy = new List<Object>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		static float physicsDue;
 		static string pendingLevel;
 		static bool building;
 
@@ -36,6 +37,7 @@ namespace UnityEngine
 			delayed = new List<KeyValuePair<Object, float>>();
 			pendingDestroy = new List<Object>();
 			touching = new HashSet<(Collider, Collider)>();
+			physicsDue = 0;
 			pendingLevel = null;
 			SceneName = null;
 			QuitRequested = false;
@@ -108,7 +110,8 @@ namespace UnityEngine
 				any = false;
 				foreach (MonoBehaviour m in Behaviours<MonoBehaviour>()) if (!m.started && Runs(m)) { m.started = any = true; Send(m, "Start"); }
 			}
-			StepPhysics();
+			// Physics runs in fixed steps of scaled time, as Unity's does.
+			for (physicsDue += Time.deltaTime; physicsDue >= Time.fixedDeltaTime; physicsDue -= Time.fixedDeltaTime) StepPhysics();
 			Input.SendMouseEvents();
 			foreach (MonoBehaviour m in Behaviours<MonoBehaviour>()) if (m.started && Runs(m)) Send(m, "Update");
 			foreach (Routine r in routines.ToArray()) r.Step();
@@ -376,8 +379,8 @@ namespace UnityEngine
 			foreach (Rigidbody body in Behaviours<Rigidbody>())
 			{
 				if (!IsLive(body.gameObject) || !body.gameObject.activeInHierarchy) continue;
-				if (body.velocity != Vector3.zero) body.transform.position = body.transform.position + body.velocity * Time.deltaTime;
-				if (body.drag > 0) body.velocity = body.velocity * Mathf.Clamp01(1 - body.drag * Time.deltaTime);
+				if (body.velocity != Vector3.zero) body.transform.position = body.transform.position + body.velocity * Time.fixedDeltaTime;
+				if (body.drag > 0) body.velocity = body.velocity * Mathf.Clamp01(1 - body.drag * Time.fixedDeltaTime);
 			}
 			List<Collider> colliders = new List<Collider>();
 			foreach (Collider c in Behaviours<Collider>()) if (c.enabled && IsLive(c.gameObject) && c.gameObject.activeInHierarchy) colliders.Add(c);

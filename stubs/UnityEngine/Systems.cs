@@ -14,6 +14,7 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get; private set; }
 		public static float timeScale = 1f;
+		public static float fixedDeltaTime = 0.02f;
 		public static float time { get; private set; }
 		public static int frameCount { get; private set; }
 		internal static void Reset() { deltaTime = 0; timeScale = 1f; time = 0; frameCount = 0; }

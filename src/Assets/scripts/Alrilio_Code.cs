@@ -272,7 +272,7 @@ public Array APunch;
 		if(Input.GetKeyDown(KeyCode.Z)) GetBtn = PlayerPrefs.GetString("LeftArm") + "Power";
 		else if(Input.GetKeyDown(KeyCode.X)) GetBtn = PlayerPrefs.GetString("RightArm") + "Power";
 		
-		if(GetBtn != ""){
+		if(GetBtn != "" && GetBtn != "Power"){
 			var BtnObject = GameObject.Find(GetBtn);
 			if(BtnObject.name == "ShockwavePower") Shockwave(BtnObject);
 			else if(BtnObject.name == "SqueakyPower")Squeaky(BtnObject);
@@ -614,7 +614,7 @@ public Array APunch;
 					}}
 		//Drag
 		else if(Pedal == Speed){
-			if(transform.position.y > -0.7){
+			if(transform.position.y > -0.7f){
 				transform.position = Vector3.MoveTowards(transform.position, new Vector3(0,-0.7f,0),10.0f*(Time.deltaTime*(1/Time.timeScale)));
 				var DragRot = transform.rotation.eulerAngles;
 				DragRot.z += 720*(Time.deltaTime*(1/Time.timeScale));

@@ -331,6 +331,7 @@ public class Game_Code : MonoBehaviour {
 						((TextMesh) TimeBox.GetComponent(typeof(TextMesh))).text = string.Empty;
 						float BonusScore = (10000 / TimeLeft);
 						Code.ScoreAdd(BonusScore);
+						TimeLeft = 0;
 						GameObject InfoText = (GameObject) Instantiate((GameObject) Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
 						InfoText.transform.position = new Vector3(((Component)Code).gameObject.transform.position.x, InfoText.transform.position.y, InfoText.transform.position.z);
 						((ExpanderText_Code) InfoText.GetComponent(typeof(ExpanderText_Code))).Loc = new Vector3(0, 0, 6);
@@ -516,8 +517,6 @@ public class Game_Code : MonoBehaviour {
 		DistCount.text = Mathf.Round(Code.Distance) + "m";
 		ScoreBox.text = Mathf.Round(Code.Score) + "pts";
 		TotalCoins.text = (PlayerPrefs.GetInt("Coin")).ToString();
-		((SpriteRenderer) GeneticBtn.GetComponent(typeof(SpriteRenderer))).sprite = NextStageSpr;
-		((MouseEvent_Code) GeneticBtn.GetComponent(typeof(MouseEvent_Code))).FunctionTask = "Next";
 		RespawnBox.text = string.Empty;
 		Missions.UpdateMissions();
 		EndScreen.SetActive(true);
