@@ -1,4 +1,5 @@
-// The start: plays the Unity player's part. It registers the scenes and resources, loads the splash scene,
+// The start: plays the Unity player's part, on the platform given by --platform (IPhonePlayer, Android; by
+// default this machine's). It registers the scenes and resources, loads the splash scene,
 // then runs frames and takes commands from stdin, one a line, until `quit` or the end of input.
 using System;
 using System.Globalization;
@@ -8,7 +9,11 @@ public static class Program
 {
 	public static int Main(string[] args)
 	{
-		PlayerPrefs.Path = args.Length > 1 && args[0] == "--prefs" ? args[1] : Environment.GetEnvironmentVariable("ALRILIO_PREFS") ?? "alrilio.prefs";
+		string prefs = Environment.GetEnvironmentVariable("ALRILIO_PREFS") ?? "alrilio.prefs";
+		for (int i = 0; i + 1 < args.Length; i += 2)
+			if (args[i] == "--prefs") prefs = args[i + 1];
+			else if (args[i] == "--platform") Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]);
+		PlayerPrefs.Path = prefs;
 		Engine.Output += Console.WriteLine;
 		Scenes.Start();
 		Console.WriteLine("commands: wait SECONDS | key KEYCODE | click NAME | down [NAME] | move X Y | up | show | quit");

@@ -415,8 +415,26 @@ public class GameTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AdsOnAndroidAreRequestedAtTheEndScreenAndTheMenuAndNeverShown()
+	{
+		Run(3);
+		Application.platform = RuntimePlatform.Android;
+		Hero.Fuel = 0;
+		Put(Prefabs.CarEFF, 0, 2);
+		Play.Do("wait 1", "key Space");
+		Assert.Contains("AdMob: page requested, no ad loads", Engine.Log);
+		Play.Do("click HomeBtn", "wait 1", "click StageBtn");
+		Assert.Contains("AdMob: banner requested, no ad loads", Engine.Log);
+		Assert.Contains("AdMob: banner hidden", Engine.Log);
+		Assert.Null(GameObject.Find("LeaderBtn"));
+	}
+
+	[Fact]
 	public void EffectsFadeAndGo()
 	{
+		Play.Start(Scenes.Menu);
+		Play.Do("wait 1");
+		Assert.Equal("SWIPE OR PRESS LEFT AND\nRIGHT TO CHANGE LANES", Play.Text("Instructions1").text);
 		Run(10);
 		Play.Do("wait 2");
 		Assert.Equal(0, Count("ExpanderText(Clone)"));

@@ -272,20 +272,8 @@ public class MenuTests : System.IDisposable
 		Assert.Contains("Game Center: " + KTGameCenter.NotSignedIn, Engine.Log);
 		Play.Do("click GameCBtn");
 		Assert.Equal("Off", Play.Get<SpriteRenderer>("GameCBtn").sprite.name);
-		Play.Do("click GameCBtn", "wait 1");
-		KTGameCenter.SharedCenter().SubmitScore(10, "ScoreId");
+		Assert.Contains("AdMob: banner requested, no ad loads", Engine.Log);
+		Play.Do("click GameCBtn", "wait 1", "click StageBtn", "wait 1", "click World1", "wait 1", "click 01Btn", "wait 1", "click PlayBtn", "wait 5", "key C", "key V", "wait 0.1");
 		Assert.Contains("score submitted with id ScoreId and error= " + KTGameCenter.NotSignedIn, Engine.Log);
-	}
-
-	[Fact]
-	public void AdsOnAndroidAreRequestedAndNeverShown()
-	{
-		Play.Start(Scenes.Menu);
-		Application.platform = RuntimePlatform.Android;
-		int before = AdMobCode.SharedCode().Requests;
-		Play.Do("wait 1", "click StageBtn");
-		Assert.Equal(before + 1, AdMobCode.SharedCode().Requests);
-		Assert.Null(GameObject.Find("LeaderBtn"));
-		Assert.Empty(Engine.Errors);
 	}
 }

@@ -1,4 +1,7 @@
 using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Drives the game as the player does: its scene builders and its commands.
 public static class Play

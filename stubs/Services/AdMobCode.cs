@@ -1,11 +1,13 @@
-// Plain stand-in for the game's AdMob ad service, not rebuilt: no ad ever loads, so a banner or a page is
-// requested and never shown.
+// Plain stand-in for the game's AdMob ad service, not rebuilt: it says through Debug.Log what it is asked, and no
+// ad ever loads, so a banner or a page is requested and never shown.
+using UnityEngine;
+
 public class AdMobCode
 {
 	public class Banner
 	{
-		public void Show() { }
-		public void Hide() { }
+		public void Show() { Debug.Log("AdMob: banner shown, no ad loaded"); }
+		public void Hide() { Debug.Log("AdMob: banner hidden"); }
 	}
 	public class Interstitial
 	{
@@ -16,10 +18,9 @@ public class AdMobCode
 	static AdMobCode shared;
 	public Banner bannerView = new Banner();
 	public Interstitial interstitial = new Interstitial();
-	public int Requests { get; private set; }
 
 	public static AdMobCode SharedCode() { return shared ?? (shared = new AdMobCode()); }
-	public void RequestBanner() { Requests++; }
-	public void DestroyBanner() { }
-	public void RequestPage() { Requests++; }
+	public void RequestBanner() { Debug.Log("AdMob: banner requested, no ad loads"); }
+	public void DestroyBanner() { Debug.Log("AdMob: banner destroyed"); }
+	public void RequestPage() { Debug.Log("AdMob: page requested, no ad loads"); }
 }
