@@ -154,7 +154,7 @@ public static partial class Scenes
 		roll.AddComponent<TextMesh>().text = "ALRILIO\n\nA GAME BY THE ALRILIO TEAM\n\nTHANK YOU FOR PLAYING";
 		menu.Credits = roll.AddComponent<Credits_Code>();
 
-		// Help pages: long texts wrapped by WordWrap_Code.
+		// Help pages.
 		Transform help = Obj("HelpPage", null, 0, 30).transform;
 		Button("BackBtn", help, -6, -4);
 		Button("InstructionsBtn", help, -3, 0);
@@ -165,20 +165,20 @@ public static partial class Scenes
 		for (int i = 1; i <= 3; i++)
 		{
 			Transform page = Obj("InstructionsHelpPage" + i, null, 17.7f * i, 30).transform;
-			Text("Instructions" + i, page, 0, 2, instructions[i - 1]).gameObject.AddComponent<WordWrap_Code>().Amt = 24;
+			HelpText("Instructions" + i, page, instructions[i - 1]);
 			Button("HomeBtn", page, -6, -4);
 			if (i > 1) Button("BackBtn", page, 4, -4);
 			if (i < 3) Button("NextBtn", page, 6, -4);
 			page = Obj("ObstaclesHelpPage" + i, null, 17.7f * i, 45).transform;
 			page.gameObject.AddComponent<Animator>().enabled = false;
-			Text("Obstacles" + i, page, 0, 2, obstacles[i - 1]).gameObject.AddComponent<WordWrap_Code>().Amt = 24;
+			HelpText("Obstacles" + i, page, obstacles[i - 1]);
 			Button("HomeBtn", page, -6, -4);
 			if (i > 1) Button("BackBtn", page, 4, -4);
 			if (i < 3) Button("NextBtn", page, 6, -4);
 		}
 		Transform resources = Obj("ResourcesHelpPage", null, 0, 45).transform;
 		resources.gameObject.AddComponent<Animator>().enabled = false;
-		Text("Resources", resources, 0, 2, "COINS BUY POWER-UPS, CATS RAISE THE MULTIPLIER, VODKA MAKES YOU INVINCIBLE").gameObject.AddComponent<WordWrap_Code>().Amt = 24;
+		HelpText("Resources", resources, "COINS BUY POWER-UPS, CATS RAISE THE MULTIPLIER, VODKA MAKES YOU INVINCIBLE");
 		Button("HomeBtn", resources, -6, -4);
 
 		// Coin shop: prices from the store, and the page shown when the store reports an item.
@@ -195,6 +195,12 @@ public static partial class Scenes
 		menu.PurchasedPage = Obj("PurchasedPage", coinShop, 0, 0, 2);
 		menu.PurchasedItem = Text("PurchasedItem", menu.PurchasedPage.transform, 0, 2);
 		menu.BoughtPic = Art(Obj("BoughtPic", menu.PurchasedPage.transform, 0, 0));
+	}
+
+	// A help page's long text, wrapped by WordWrap_Code to the page's width.
+	static void HelpText(string name, Transform page, string text)
+	{
+		Text(name, page, 0, 2, text).gameObject.AddComponent<WordWrap_Code>().Amt = 24;
 	}
 
 	static void BuildPowerupShop(Menu_Code menu, GameObject back)
