@@ -87,7 +87,7 @@ public class SkillTooltip_Code : MonoBehaviour {
 		SkillPointBox.text = PlayerPrefs.GetInt("SkillPoint").ToString();
 		if (PlayerPrefs.GetInt("Sound") == 1) AudioSource.PlayClipAtPoint(Resources.Load("SFX/GUIYes", typeof(AudioClip)) as AudioClip, transform.position);
 		if (PlayerPrefs.GetInt("ASkill") == 0)
-			if (Skill == "Midas" || Skill == "Midas" || Skill == "Midas") {
+			if (Skill == "Midas" || Skill == "Wolf" || Skill == "Jugger") {
 				PlayerPrefs.SetInt("ASkill", 1);
 				GameObject Sign = Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))) as GameObject;
 				(Sign.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Tip.text = "KING OF THE HILL";

@@ -31,7 +31,7 @@ public class GameTests : System.IDisposable
 		if (quiet)
 		{
 			Level.CarInt = Level.RoadBlockInt = Level.FoodInt = Level.CatInt = Level.DrunkInt = Level.ManHoleInt = Level.PoliceInt = Level.OilTankInt = Level.VodkaInt = 0;
-			GameObject.Find("Coiner").SetActive(false);
+			if (GameObject.Find("Coiner") != null) GameObject.Find("Coiner").SetActive(false); // challenges have none
 		}
 		Play.Do("wait 4.5");
 	}
@@ -95,6 +95,7 @@ public class GameTests : System.IDisposable
 		Assert.True(Hero.Distance > 10);
 		Assert.Equal(Mathf.Round(Hero.Distance) + "m", Play.Text("Distance").text);
 		Assert.Equal(Mathf.Round(Hero.Score) + "pts", Play.Text("Score").text);
+		Assert.Equal((int)Hero.Score, PlayerPrefs.GetInt("AScore"));
 	}
 
 	[Fact]
@@ -245,6 +246,9 @@ public class GameTests : System.IDisposable
 		Hero.ScoreAdd(10001);
 		Assert.Equal("3", GameObject.Find("ShockwavePower").GetComponent<PowerupBtn_Code>().Box.GetComponent<TextMesh>().text);
 		Assert.Equal("6", GameObject.Find("SuckerPower").GetComponent<PowerupBtn_Code>().Box.GetComponent<TextMesh>().text);
+		Hero.SuckerCD = 0.01f;
+		Play.Do("wait 0.1", "key X");
+		Assert.Equal(10f, Hero.SuckerCD, 1);
 
 		Run(10, "LeftArm", "Squeaky", "RightArm", "Street", "Squeaky", "2", "Street", "1");
 		Play.Do("key Z");
@@ -254,9 +258,13 @@ public class GameTests : System.IDisposable
 		Assert.True(near == null && far != null);
 		Assert.True(Count("Coin(Clone)") + Count("Food(Clone)") == 3);
 
-		Run(10, "LeftArm", "Showtiem", "Showtiem", "1");
-		Play.Do("key Z");
+		Run(10, "LeftArm", "Showtiem", "RightArm", "Sucker", "Showtiem", "1", "Sucker", "2");
+		Play.Do("key X", "key Z");
 		Assert.Equal(5f, Hero.ShowtiemCD, 1);
+		Assert.Equal(0f, Hero.SuckerCD);
+		Hero.ShowtiemCD = 0.01f;
+		Play.Do("wait 0.1", "key X");
+		Assert.Equal(10f, Hero.SuckerCD, 1);
 	}
 
 	[Fact]
@@ -275,7 +283,9 @@ public class GameTests : System.IDisposable
 	{
 		Run(1);
 		Until(() => Game.JUNCTIONING);
-		Play.Do("wait 1");
+		Play.Do("wait 0.3");
+		Assert.Equal(0.5f, Game.WhiteFlash.GetComponent<SpriteRenderer>().color.a, 0.05f);
+		Play.Do("wait 0.7");
 		Assert.NotEqual("", Play.Text("TimeLeft").text);
 		Until(() => GameObject.Find("Junction") != null);
 		Until(() => Hero.STATE == "Win");
@@ -288,6 +298,15 @@ public class GameTests : System.IDisposable
 		Assert.Equal("Collect 20 Cats", Play.Text("MissionBox1").text);
 		Play.Do("click NextBtn", "wait 0.1");
 		Assert.Equal("Stage 2: Trouble\nArises", Play.Text("ExpanderText(Clone)").text);
+
+		// The last of the four challenges gives a skill point; winning one again gives none.
+		foreach (string chall4 in new[] { "0", "1" })
+		{
+			Run(1004, "Chall1", "1", "Chall2", "1", "Chall3", "1", "Chall4", chall4);
+			Game.RoadCount = Game.RoadEnd + 2;
+			Until(() => Hero.STATE == "Win");
+			Assert.Equal(chall4 == "0" ? 1 : 0, PlayerPrefs.GetInt("SkillPoint"));
+		}
 	}
 
 	[Fact]
@@ -329,19 +348,19 @@ public class GameTests : System.IDisposable
 	[Fact]
 	public void DeathInEndlessRespawnsForCoinsThatDouble()
 	{
-		Run(9999, "Coin", "1500");
+		Run(9999, "Coin", "1499");
 		Hero.Fuel = 0;
 		Put(Prefabs.CarEFF, 0, 2);
 		Play.Do("wait 1");
 		Assert.Equal("Dead", Hero.STATE);
 		GameObject coin = Put(Hero.CoinEFF, 0, 8);
 		Until(() => GameObject.Find("EndScreen") != null);
-		Assert.Equal("1500", Play.Text("TotalCoins").text);
+		Assert.Equal("1499", Play.Text("TotalCoins").text);
 		Object.Destroy(coin);
 		Assert.Equal("500", Play.Text("RespawnPrice").text);
 		Play.Do("click NextBtn", "wait 3");
 		Assert.Equal("Stand", Hero.STATE);
-		Assert.Equal(1000, PlayerPrefs.GetInt("Coin"));
+		Assert.Equal(999, PlayerPrefs.GetInt("Coin"));
 		Assert.Equal(1000, Game.RespawnPrice);
 		Assert.Equal(1, PlayerPrefs.GetInt("ARespawn"));
 		Until(() => Hero.InvulCD == 1);

@@ -178,6 +178,10 @@ public class MenuTests : System.IDisposable
 		Assert.Null(GameObject.Find("Tick1"));
 		Menu.GiveTime(System.DateTime.Now.Day);
 		Assert.Equal(m1, PlayerPrefs.GetString("M1"));
+		// Over a month every subject comes up, the last listed too.
+		var subjects = new System.Collections.Generic.HashSet<string>();
+		for (int day = 1; day <= 31; day++) { Menu.GiveTime(day); for (int i = 1; i <= 3; i++) subjects.Add(PlayerPrefs.GetString("M" + i)); }
+		Assert.Contains("Graze", subjects);
 	}
 
 	[Fact]
@@ -236,12 +240,12 @@ public class MenuTests : System.IDisposable
 	}
 
 	[Fact]
-	public void RestartPageNoGivesCoinsAndYesWipesAndQuits()
+	public void RestartPageNoGoesBackAndYesWipesAndQuits()
 	{
 		Open("Coin", "5", "MaxStage", "3");
 		Play.Do("click RestartBtn", "wait 1", "click NoBtn");
-		Assert.Equal(10000005, PlayerPrefs.GetInt("Coin"));
-		Assert.Equal("9999999", Play.Text("CoinBox").text);
+		Assert.Equal("Main", Menu.STATE);
+		Assert.Equal("5", Play.Text("CoinBox").text);
 		Play.Do("click RestartBtn", "wait 1", "click YesBtn");
 		Assert.False(PlayerPrefs.HasKey("MaxStage"));
 		Assert.True(Engine.QuitRequested);

@@ -145,7 +145,8 @@ public class Menu_Code : MonoBehaviour {
         yield return www;
         if (string.IsNullOrEmpty(www.error))
         {
-            GiveTime(int.Parse(www.text));
+            int day;
+            GiveTime(int.TryParse(www.text, out day) ? day : -1);
         }
         else{
             GiveTime(-1);
@@ -726,8 +727,6 @@ public class Menu_Code : MonoBehaviour {
 	                        Application.Quit();
 	                        return;
 	                    } else if (PressedBtn.name == "NoBtn") {
-	                        int giveCoin = PlayerPrefs.GetInt("Coin");
-	                        PlayerPrefs.SetInt("Coin", giveCoin + 10000000);
 	                        TargetPage = GameObject.Find("PlayPage");
 	                        UpdateText();
 	                        STATE = "Main";

@@ -69,7 +69,7 @@ public class Missions_Code : MonoBehaviour
 		for(var i=1;i<4;i++){
 		
 			
-			var randomSub = Random.Range(0,SubjectArray.length-1);
+			var randomSub = Random.Range(0,SubjectArray.length);
 			
 			
 			Subject = (string)SubjectArray[randomSub];

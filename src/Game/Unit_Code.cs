@@ -49,6 +49,7 @@ public class Unit_Code : MonoBehaviour
 				else if (transform.position.z<limit)
 				{
 					LaneNum = System.Convert.ToInt32(Code.LanesNum[i]);//1 1 1 2
+					break;
 				}
 			
 			

@@ -130,7 +130,7 @@ public class MouseEvent_Code : MonoBehaviour
 		}
 		else if (FunctionTask == "Respawn")
 		{
-			if (PlayerPrefs.GetInt("Coin") > this.Game.RespawnPrice)
+			if (PlayerPrefs.GetInt("Coin") >= this.Game.RespawnPrice)
 			{
 				this.Game.Respawn();
 			}

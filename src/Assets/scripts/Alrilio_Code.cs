@@ -499,6 +499,7 @@ public Array APunch;
 		else if(SuckerCD < 0) { 
 			SuckerCD = 0;
 			SuckerEFF.Stop();
+			StackedSucker = 0;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Color.white;}
 			
 		//InvulCD Effect
@@ -826,6 +827,7 @@ public Array APunch;
 			}
 		SuckerCD = 0;
 		SuckerEFF.Stop();
+		StackedSucker = 0;
 		if(ShowtiemCD == 0) { Code.Showtiem();
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = new Color(Random.Range(0.0f,1.0f),Random.Range(0.0f,1.0f),Random.Range(0.0f,1.0f));
 			if(Random.Range(0,2) == 0) ColorR = true;
@@ -843,18 +845,19 @@ public Array APunch;
 	}
 //Machanical Calles
 	public virtual void ScoreAdd(float amt) {
+		var Whole = (int)(Score+amt) - (int)Score;
 		Score+=amt;
 		//Achievements
 		if(PlayerPrefs.GetInt("AScore")<1000000) {
-			PlayerPrefs.SetInt("AScore",(int)(PlayerPrefs.GetInt("AScore")+amt));
-			if(PlayerPrefs.GetInt("AScore")==1000000){
+			PlayerPrefs.SetInt("AScore",PlayerPrefs.GetInt("AScore")+Whole);
+			if(PlayerPrefs.GetInt("AScore")>=1000000){
 				var BallSign = Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))) as GameObject;
 				(BallSign.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Tip.text = "BALLING OUT OF CONTROL";
 				(BallSign.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Icon.sprite = Resources.LoadAll("AchievementIcons")[10] as Sprite;	}}
 		//powerup points
 		ScoreRegen += amt;
 		if(PlayerPrefs.HasKey("MAmtScore")) if(PlayerPrefs.GetInt("MCurScore")<PlayerPrefs.GetInt("MAmtScore")) {
-			PlayerPrefs.SetInt("MCurScore",(int)(PlayerPrefs.GetInt("MCurScore")+amt));
+			PlayerPrefs.SetInt("MCurScore",PlayerPrefs.GetInt("MCurScore")+Whole);
 			if(PlayerPrefs.GetInt("MCurScore")>=PlayerPrefs.GetInt("MAmtScore")){
 					var Tip = Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))) as GameObject;
 					(Tip.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Tip.text = "DAILY MISSION COMPLETE!";
@@ -1051,8 +1054,8 @@ public Array APunch;
 			while(j > 0) {
 				var objectA = amt[j] as GameObject;
 				var objectB = amt[j-1] as GameObject;
-				var distA = Vector2.Distance(objectA.transform.position, transform.position);
-				var distB = Vector2.Distance(objectB.transform.position, transform.position);
+				var distA = Vector3.Distance(objectA.transform.position, transform.position);
+				var distB = Vector3.Distance(objectB.transform.position, transform.position);
                  	if(distB > distA) {
 					tmpObject = amt[j-1] as GameObject;
 					amt[j-1] = amt[j] as GameObject;
@@ -1107,6 +1110,7 @@ public Array APunch;
 		STATE = "Win";
 		//Achievement
 		var Stage = PlayerPrefs.GetInt("Stage");
+		var NewChall = Stage > 1000 && Stage < 1005 && PlayerPrefs.GetInt("Chall" + (Stage-1000)) == 0;
 		if(Stage < 20) if(Stage+1 > PlayerPrefs.GetInt("MaxStage")) PlayerPrefs.SetInt("MaxStage",Stage+1);
 		if(Stage == 20){
 			if(PlayerPrefs.GetInt("AStage") == 0){
@@ -1123,7 +1127,7 @@ public Array APunch;
 		else if(Stage == 1002) PlayerPrefs.SetInt("Chall2",1);
 		else if(Stage == 1003) PlayerPrefs.SetInt("Chall3",1);
 		else if(Stage == 1004) PlayerPrefs.SetInt("Chall4",1);
-		if(PlayerPrefs.GetInt("Chall1") == 1 
+		if(NewChall && PlayerPrefs.GetInt("Chall1") == 1 
 		&& PlayerPrefs.GetInt("Chall2") == 1 
 		&& PlayerPrefs.GetInt("Chall3") == 1 
 		&& PlayerPrefs.GetInt("Chall4") == 1){

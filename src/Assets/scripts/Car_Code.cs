@@ -73,7 +73,7 @@ public class Car_Code : MonoBehaviour
 					SpritePath = variant.ToString() + "N";
 					Ani.Play(SpritePath);
 				}
-				else if (UnityEngine.Random.Range(0, 1) == 0)
+				else if (UnityEngine.Random.Range(0, 2) == 0)
 				{
 					SpritePath = variant.ToString() + "S";
 					Ani.Play(SpritePath);

@@ -44,6 +44,7 @@ public class Cat_Code : MonoBehaviour
 				if (!((base.transform.position.z >= lanePos)))
 				{
 					LaneNum = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Game.LanesNum[laneIndex]);
+					break;
 				}
 				else
 				{

@@ -200,7 +200,7 @@ public class ManholeCover_Code : MonoBehaviour
 		}
 		if (Code.STATE == "Up")
 		{
-			Hit("Uping");
+			Code.STATE = "Uping";
 		}
 		else if (Code.STATE == "Uping")
 		{

@@ -185,9 +185,11 @@ public class Game_Code : MonoBehaviour {
 		if (!DEAD) {
 			if (RoadCount != 0) {
 				AddRoad = System.Convert.ToInt32(LanesNum[LanesNum.length-1]);
+				bool Junction = false;
 				while (LastRoad.transform.position.z < 20) {
 					if (RoadCount > -10) {
 						RoadCount--;
+						Junction = Junction || RoadCount == RoadEnd;
 						if (Stage > 16) {
 							if (LaneCD > 0) {
 								LaneCD--;
@@ -235,7 +237,7 @@ public class Game_Code : MonoBehaviour {
 						}
 					}
 				}
-				if (RoadCount == RoadEnd) {
+				if (Junction) {
 					JUNCTIONING = true;
 					Color FlashColor = ((SpriteRenderer) WhiteFlash.GetComponent(typeof(SpriteRenderer))).color;
 					FlashColor.a = 0.8f;
@@ -463,8 +465,8 @@ public class Game_Code : MonoBehaviour {
 			if (JUNCTIONING) {
 				audio.clip = WarningBGM;
 			} else {
-				audio.time = 13;
 				audio.clip = CurBGM;
+				audio.time = 13;
 			}
 			audio.Play();
 		}
@@ -540,7 +542,7 @@ public class Game_Code : MonoBehaviour {
 	{
 		if (AdMobCode.SharedCode().interstitial.IsLoaded()) {
 			AdMobCode.SharedCode().interstitial.Show();
-		} else {
+		} else if (EndScreen.activeSelf) {
 			StartCoroutine(ShowPage());
 		}
 	}
@@ -555,8 +557,8 @@ public class Game_Code : MonoBehaviour {
 			if (JUNCTIONING) {
 				audio.clip = WarningBGM;
 			} else {
-				audio.time = 13;
 				audio.clip = CurBGM;
+				audio.time = 13;
 			}
 			audio.loop = true;
 			audio.Play();
