@@ -236,6 +236,7 @@ public class Game_Code : MonoBehaviour {
 							}
 						}
 					}
+					if (RoadCount == 0) break;
 				}
 				if (Junction) {
 					JUNCTIONING = true;
