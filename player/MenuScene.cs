@@ -291,7 +291,7 @@ public static partial class Scenes
 		a.Ach1 = "Respawn in endless mode"; a.Ach2 = "Perform 50 close shaves"; a.Ach3 = "Watch the credits to the end";
 		a.Ach4 = "Learn a second-tier skill"; a.Ach5 = "Punch 20 police cars"; a.Ach6 = "Max out all five power-ups";
 		a.Ach7 = "Max out a power-up"; a.Ach8 = "Boost for 1000 meters in one go"; a.Ach9 = "Collect 50 cats";
-		a.Ach10 = "Score 1000000 points in total"; a.Ach11 = "Collect 1000000 coins"; a.Ach12 = "Punch 20 things while drunk on vodka";
+		a.Ach10 = "Score 1000000 points in one run"; a.Ach11 = "Collect 1000000 coins"; a.Ach12 = "Punch 20 things while drunk on vodka";
 		a.Ach13 = "Punch 20 oil tankers"; a.Ach14 = "Eat 1000 hotdogs"; a.Ach15 = "Eat 1000 ice creams";
 		a.Ach16 = "Let every kind of thing pass you by untouched"; a.Ach17 = "Run the length of the equator"; a.Ach18 = "Punch every kind of thing";
 		a.Ach19 = "Run 5000 meters in one go"; a.Ach20 = "Finish stage 20";
