@@ -28,20 +28,20 @@ public class Cat_Code : MonoBehaviour
 
 	public virtual void Start()
 	{
-		Vector3 position = base.transform.position;
+		Vector3 position = transform.position;
 		position.y = -0.7f;
-		base.transform.position = position;
+		transform.position = position;
 		GameObject alrilioObject = GameObject.Find("Alrilio");
 		Alrilio = (Alrilio_Code)alrilioObject.GetComponent(typeof(Alrilio_Code));
-		Game = (Game_Code)((Component)Camera.main).GetComponent(typeof(Game_Code));
-		TargetX = base.transform.position.x;
+		Game = (Game_Code)Camera.main.GetComponent(typeof(Game_Code));
+		TargetX = transform.position.x;
 		Speed = UnityEngine.Random.Range(-2f, -1f);
-		if ((int)Game.LanesPos.length > 0)
+		if (Game.LanesPos.length > 0)
 		{
-			for (int laneIndex = 0; laneIndex < (int)Game.LanesPos.length; laneIndex++)
+			for (int laneIndex = 0; laneIndex < Game.LanesPos.length; laneIndex++)
 			{
 				float lanePos = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Game.LanesPos[laneIndex]);
-				if (!((base.transform.position.z >= lanePos)))
+				if (!(transform.position.z >= lanePos))
 				{
 					LaneNum = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Game.LanesNum[laneIndex]);
 					break;
@@ -60,21 +60,21 @@ public class Cat_Code : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider coll)
 	{
-		if ((!(Alrilio.STATE == "Stand")))
+		if (!(Alrilio.STATE == "Stand"))
 		{
 			return;
 		}
-		if (((Component)coll).gameObject.tag == "Player")
+		if (coll.gameObject.tag == "Player")
 		{
-			if ((!PUNCHED && !(Alrilio.SuckerCD <= 0f)))
+			if (!PUNCHED && !(Alrilio.SuckerCD <= 0f))
 			{
 				PUNCHED = true;
-				((Component)this).gameObject.tag = "Untagged";
+				gameObject.tag = "Untagged";
 				Ani.Play("CatS");
-				Destroy((UnityEngine.Object)((Component)this).collider);
+				Destroy(collider);
 				if (PlayerPrefs.GetInt("Sound") == 1)
 				{
-					AudioSource.PlayClipAtPoint(DeadSFX, ((Component)this).transform.position);
+					AudioSource.PlayClipAtPoint(DeadSFX, transform.position);
 				}
 				Alrilio.Suckered("Cat");
 				return;
@@ -85,7 +85,7 @@ public class Cat_Code : MonoBehaviour
 			}
 			if (PlayerPrefs.GetInt("Sound") == 1)
 			{
-				AudioSource.PlayClipAtPoint(GetSFX, ((Component)this).transform.position);
+				AudioSource.PlayClipAtPoint(GetSFX, transform.position);
 			}
 			Alrilio.Ani.Play("Cat");
 			if (GHOST)
@@ -100,7 +100,7 @@ public class Cat_Code : MonoBehaviour
 					PlayerPrefs.SetInt("ACat", PlayerPrefs.GetInt("ACat") + 1);
 					if (PlayerPrefs.GetInt("ACat") >= 50)
 					{
-						GameObject achievementSign = (GameObject)Instantiate((UnityEngine.Object)((GameObject)Resources.Load("System/AchievementSign", typeof(GameObject))));
+						GameObject achievementSign = (GameObject)Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)));
 						((AchievementSign_Code)achievementSign.GetComponent(typeof(AchievementSign_Code))).Tip.text = "CAT WHISPERER";
 						UnityEngine.Object[] icons = Resources.LoadAll("AchievementIcons");
 						((AchievementSign_Code)achievementSign.GetComponent(typeof(AchievementSign_Code))).Icon.sprite = icons[9] as Sprite;
@@ -111,7 +111,7 @@ public class Cat_Code : MonoBehaviour
 					PlayerPrefs.SetInt("MCurCat", PlayerPrefs.GetInt("MCurCat") + 1);
 					if (PlayerPrefs.GetInt("MCurCat") >= PlayerPrefs.GetInt("MAmtCat"))
 					{
-						GameObject missionSign = (GameObject)Instantiate((UnityEngine.Object)((GameObject)Resources.Load("System/AchievementSign", typeof(GameObject))));
+						GameObject missionSign = (GameObject)Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)));
 						((AchievementSign_Code)missionSign.GetComponent(typeof(AchievementSign_Code))).Tip.text = "DAILY MISSION COMPLETE!";
 						PlayerPrefs.SetInt("Coin", PlayerPrefs.GetInt("Coin") + PlayerPrefs.GetInt("MRewardCat"));
 					}
@@ -127,24 +127,24 @@ public class Cat_Code : MonoBehaviour
 			Vector3 localScale2 = Alrilio.MulBox.transform.localScale;
 			localScale2.y = 0.2f;
 			Alrilio.MulBox.transform.localScale = localScale2;
-			Destroy((UnityEngine.Object)((Component)this).gameObject);
+			Destroy(gameObject);
 		}
-		else if ((((Component)coll).gameObject.tag == "Vehicle" || ((Component)coll).gameObject.tag == "Punched") && (GHOST || AVOIDED))
+		else if ((coll.gameObject.tag == "Vehicle" || coll.gameObject.tag == "Punched") && (GHOST || AVOIDED))
 		{
-			Color color = ((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).color;
+			Color color = ((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).color;
 			color.a = 0.5f;
-			((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).color = color;
+			((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).color = color;
 			Speed = -0.5f;
 			GHOST = true;
 		}
-		else if (((Component)coll).gameObject.tag == "Vehicle" || ((Component)coll).gameObject.tag == "Punched")
+		else if (coll.gameObject.tag == "Vehicle" || coll.gameObject.tag == "Punched")
 		{
 			AVOIDED = true;
-			if (TargetX == (float)LaneNum)
+			if (TargetX == LaneNum)
 			{
 				TargetX -= 1f;
 			}
-			else if (TargetX == (float)(-LaneNum))
+			else if (TargetX == -LaneNum)
 			{
 				TargetX += 1f;
 			}
@@ -163,37 +163,37 @@ public class Cat_Code : MonoBehaviour
 	{
 		if (PUNCHED)
 		{
-			if (!(base.transform.position.z >= 20f))
+			if (!(transform.position.z >= 20f))
 			{
-				Vector3 position = base.transform.position;
-				position.z = base.transform.position.z + 20f * Time.deltaTime;
-				base.transform.position = position;
-				Vector3 localScale = base.transform.localScale;
-				localScale.x = base.transform.localScale.x + 2f * Time.deltaTime;
-				base.transform.localScale = localScale;
-				Vector3 localScale2 = base.transform.localScale;
-				localScale2.y = base.transform.localScale.y + 2f * Time.deltaTime;
-				base.transform.localScale = localScale2;
-				Vector3 position2 = base.transform.position;
-				position2.y = base.transform.position.y + 4f * Time.deltaTime;
-				base.transform.position = position2;
+				Vector3 position = transform.position;
+				position.z = transform.position.z + 20f * Time.deltaTime;
+				transform.position = position;
+				Vector3 localScale = transform.localScale;
+				localScale.x = transform.localScale.x + 2f * Time.deltaTime;
+				transform.localScale = localScale;
+				Vector3 localScale2 = transform.localScale;
+				localScale2.y = transform.localScale.y + 2f * Time.deltaTime;
+				transform.localScale = localScale2;
+				Vector3 position2 = transform.position;
+				position2.y = transform.position.y + 4f * Time.deltaTime;
+				transform.position = position2;
 			}
 			else
 			{
-				Destroy((UnityEngine.Object)((Component)this).gameObject);
+				Destroy(gameObject);
 			}
 		}
-		else if (!(base.transform.position.z <= -20f))
+		else if (!(transform.position.z <= -20f))
 		{
-			if ((int)Game.LanesPos.length > 0)
+			if (Game.LanesPos.length > 0)
 			{
 				int laneIndex = 0;
-				while (laneIndex < (int)Game.LanesPos.length)
+				while (laneIndex < Game.LanesPos.length)
 				{
 					float lanePos = Boo.Lang.Runtime.RuntimeServices.UnboxSingle(Game.LanesPos[laneIndex]);
-					if (!(Mathf.Abs(base.transform.position.z - lanePos) >= 3f))
+					if (!(Mathf.Abs(transform.position.z - lanePos) >= 3f))
 					{
-						if ((!((base.transform.position.z >= lanePos))))
+						if (!(transform.position.z >= lanePos))
 						{
 							LaneNum = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Game.LanesNum[laneIndex]);
 						}
@@ -201,13 +201,13 @@ public class Cat_Code : MonoBehaviour
 						{
 							LaneNum = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Game.LanesNum[laneIndex + 1]);
 						}
-						if ((!(TargetX <= (float)LaneNum) || !(TargetX >= (float)(-LaneNum))))
+						if (!(TargetX <= LaneNum) || !(TargetX >= -LaneNum))
 						{
-							if (!(TargetX >= (float)LaneNum))
+							if (!(TargetX >= LaneNum))
 							{
 								TargetX += 1f;
 							}
-							else if (!(TargetX <= (float)(-LaneNum)))
+							else if (!(TargetX <= -LaneNum))
 							{
 								TargetX -= 1f;
 							}
@@ -225,12 +225,12 @@ public class Cat_Code : MonoBehaviour
 					laneIndex++;
 				}
 			}
-			Vector3 position = base.transform.position;
-			position.z = base.transform.position.z - Speed * Time.deltaTime;
-			base.transform.position = position;
-			if ((!((double)base.transform.position.x == (double)TargetX)))
+			Vector3 position = transform.position;
+			position.z = transform.position.z - Speed * Time.deltaTime;
+			transform.position = position;
+			if (transform.position.x != TargetX)
 			{
-				base.transform.position = Vector3.MoveTowards(base.transform.position, new Vector3(TargetX, base.transform.position.y, base.transform.position.z), 5f * Time.deltaTime);
+				transform.position = Vector3.MoveTowards(transform.position, new Vector3(TargetX, transform.position.y, transform.position.z), 5f * Time.deltaTime);
 			}
 		}
 	}

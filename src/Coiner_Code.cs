@@ -22,9 +22,9 @@ public class Coiner_Code : MonoBehaviour
 
 	public virtual void Start()
 	{
-		if ((PlayerPrefs.GetInt("Stage") > 1000 && PlayerPrefs.GetInt("Stage") < 9000))
+		if (PlayerPrefs.GetInt("Stage") > 1000 && PlayerPrefs.GetInt("Stage") < 9000)
 		{
-			Destroy((UnityEngine.Object)((Component)this).gameObject);
+			Destroy(gameObject);
 			return;
 		}
 		CoinCD = UnityEngine.Random.Range(5, 10);
@@ -34,9 +34,9 @@ public class Coiner_Code : MonoBehaviour
 	public virtual void Update()
 	{
 		int laneLimit = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(Game.LanesNum[Game.LanesNum.length - 1]);
-		if (!(!(Code.STATE == "Stand")))
+		if (Code.STATE == "Stand")
 		{
-			if ((Code.Speed < Code.PedalN))
+			if (Code.Speed < Code.PedalN)
 			{
 				return;
 			}
@@ -51,8 +51,8 @@ public class Coiner_Code : MonoBehaviour
 					}
 					else
 					{
-						GameObject coin = (GameObject)Instantiate((UnityEngine.Object)CoinEFF, ((Component)this).transform.position, ((Component)this).transform.rotation);
-						((UnityEngine.Object)coin).name = "Coin";
+						GameObject coin = (GameObject)Instantiate(CoinEFF, transform.position, transform.rotation);
+						coin.name = "Coin";
 						CoinInt = 1f;
 					}
 				}
@@ -69,17 +69,17 @@ public class Coiner_Code : MonoBehaviour
 				{
 					CoinPosCD = UnityEngine.Random.Range(0, 3);
 				}
-				if (!(CoinPosCD > 0f) && (double)((Component)this).transform.position.x == (double)CoinPosX)
+				if (!(CoinPosCD > 0f) && transform.position.x == CoinPosX)
 				{
 					CoinPosX = UnityEngine.Random.Range(-laneLimit, laneLimit + 1);
 				}
-				else if (CoinPosX > (float)laneLimit || !(CoinPosX >= (float)(-laneLimit)))
+				else if (CoinPosX > laneLimit || !(CoinPosX >= -laneLimit))
 				{
 					CoinPosX = UnityEngine.Random.Range(-laneLimit, laneLimit + 1);
 				}
 				else
 				{
-					((Component)this).transform.position = Vector3.MoveTowards(((Component)this).transform.position, new Vector3(CoinPosX, ((Component)this).transform.position.y, ((Component)this).transform.position.z), 5f * Time.deltaTime);
+					transform.position = Vector3.MoveTowards(transform.position, new Vector3(CoinPosX, transform.position.y, transform.position.z), 5f * Time.deltaTime);
 				}
 			}
 			else if (!(CoinCD <= 0f))
@@ -89,9 +89,9 @@ public class Coiner_Code : MonoBehaviour
 			else
 			{
 				int startX = UnityEngine.Random.Range(-laneLimit, laneLimit + 1);
-				Vector3 position = ((Component)this).transform.position;
+				Vector3 position = transform.position;
 				position.x = startX;
-				((Component)this).transform.position = position;
+				transform.position = position;
 				CoinPosX = UnityEngine.Random.Range(-laneLimit, laneLimit + 1);
 				CoinCD = UnityEngine.Random.Range(3, 5);
 				COINING = true;

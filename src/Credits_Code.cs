@@ -33,7 +33,7 @@ public class Credits_Code : MonoBehaviour
                 if (PlayerPrefs.GetInt("ACredits") == 0)
                 {
                     PlayerPrefs.SetInt("ACredits", 1);
-                    GameObject Achievement_Sign = (GameObject) Instantiate((GameObject) Resources.Load("System/AchievementSign", typeof(GameObject)));
+                    GameObject Achievement_Sign = (GameObject) Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)));
                     Achievement_Sign.GetComponent<AchievementSign_Code>().Tip.text = "CREDIT TO TEAM";
                     var MyIcons = Resources.LoadAll("AchievementIcons");
                     Achievement_Sign.GetComponent<AchievementSign_Code>().Icon.sprite = MyIcons[3] as Sprite;

@@ -67,7 +67,7 @@ public class Food_Code : MonoBehaviour {
 					if (PlayerPrefs.GetInt("AIceCream") < 1000) {
 						PlayerPrefs.SetInt("AIceCream", (PlayerPrefs.GetInt("AIceCream") + 1));
 						if (PlayerPrefs.GetInt("AIceCream") == 1000) {
-							GameObject AchievementSign = ((GameObject) (Object.Instantiate((GameObject) ((GameObject) (Resources.Load("System/AchievementSign", typeof(GameObject))))))); 
+							GameObject AchievementSign = ((GameObject) (Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))))); 
 							((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "SCREAM FOR ICE CREAM";
 							object[] Icons = Resources.LoadAll("AchievementIcons");
 							((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Icon.sprite = (Icons[15] as Sprite);
@@ -77,7 +77,7 @@ public class Food_Code : MonoBehaviour {
 						if (PlayerPrefs.GetInt("MCurIceCream") < PlayerPrefs.GetInt("MAmtIceCream")) {
 							PlayerPrefs.SetInt("MCurIceCream", (PlayerPrefs.GetInt("MCurIceCream") + 1));
 							if (PlayerPrefs.GetInt("MCurIceCream") >= PlayerPrefs.GetInt("MAmtIceCream")) {
-								GameObject AchievementSign = ((GameObject) (Object.Instantiate((GameObject) ((GameObject) (Resources.Load("System/AchievementSign", typeof(GameObject))))))); 
+								GameObject AchievementSign = ((GameObject) (Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))))); 
 								((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "DAILY MISSION COMPLETE!";
 								PlayerPrefs.SetInt("Coin", (PlayerPrefs.GetInt("Coin") + PlayerPrefs.GetInt("MRewardIceCream")));
 							}
@@ -88,7 +88,7 @@ public class Food_Code : MonoBehaviour {
 					if (PlayerPrefs.GetInt("AHotDog") < 1000) {
 						PlayerPrefs.SetInt("AHotDog", (PlayerPrefs.GetInt("AHotDog") + 1));
 						if (PlayerPrefs.GetInt("AHotDog") >= 1000) {
-							GameObject AchievementSign = ((GameObject) (Object.Instantiate((GameObject) ((GameObject) (Resources.Load("System/AchievementSign", typeof(GameObject))))))); 
+							GameObject AchievementSign = ((GameObject) (Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))))); 
 							((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "DOGGONE IT!";
 							object[] Icons = Resources.LoadAll("AchievementIcons");
 							((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Icon.sprite = (Icons[14] as Sprite);
@@ -98,7 +98,7 @@ public class Food_Code : MonoBehaviour {
 						if (PlayerPrefs.GetInt("MCurHotDog") < PlayerPrefs.GetInt("MAmtHotDog")) {
 							PlayerPrefs.SetInt("MCurHotDog", (PlayerPrefs.GetInt("MCurHotDog") + 1));
 							if (PlayerPrefs.GetInt("MCurHotDog") >= PlayerPrefs.GetInt("MAmtHotDog")) {
-								GameObject AchievementSign = ((GameObject) (Object.Instantiate((GameObject) ((GameObject) (Resources.Load("System/AchievementSign", typeof(GameObject))))))); 
+								GameObject AchievementSign = ((GameObject) (Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))))); 
 								((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "DAILY MISSION COMPLETE!";
 								PlayerPrefs.SetInt("Coin", (PlayerPrefs.GetInt("Coin") + PlayerPrefs.GetInt("MRewardHotDog")));
 							}

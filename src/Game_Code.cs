@@ -65,8 +65,8 @@ public class Game_Code : MonoBehaviour {
 		CurBGM = audio.clip;
 		audio.Play();
 		int Value;
-		float Pixels = (float) camera.pixelWidth;
-		float Pixels2 = (float) camera.pixelHeight;
+		float Pixels = camera.pixelWidth;
+		float Pixels2 = camera.pixelHeight;
 		float Pixels3 = 11 - (Mathf.Floor((((Pixels / Pixels2) - 1) * 10)));
 		if (Pixels3 > 7) {
 			Pixels3 = 7;
@@ -324,7 +324,7 @@ public class Game_Code : MonoBehaviour {
 					JUNCTIONING = false;
 					audio.Stop();
 					if (TimeLeft > 0) {
-						GameObject TimeX = (GameObject) Instantiate((GameObject) Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
+						GameObject TimeX = (GameObject) Instantiate(Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
 						TimeX.transform.parent = gameObject.transform;
 						TimeX.transform.localPosition = TimeBox.transform.localPosition;
 						((TextMesh) TimeX.GetComponent(typeof(TextMesh))).color = Color.red;
@@ -335,8 +335,8 @@ public class Game_Code : MonoBehaviour {
 						float BonusScore = (10000 / TimeLeft);
 						Code.ScoreAdd(BonusScore);
 						TimeLeft = 0;
-						GameObject InfoText = (GameObject) Instantiate((GameObject) Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
-						InfoText.transform.position = new Vector3(((Component)Code).gameObject.transform.position.x, InfoText.transform.position.y, InfoText.transform.position.z);
+						GameObject InfoText = (GameObject) Instantiate(Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
+						InfoText.transform.position = new Vector3(Code.gameObject.transform.position.x, InfoText.transform.position.y, InfoText.transform.position.z);
 						((ExpanderText_Code) InfoText.GetComponent(typeof(ExpanderText_Code))).Loc = new Vector3(0, 0, 6);
 						((ExpanderText_Code) InfoText.GetComponent(typeof(ExpanderText_Code))).EXPAND = true;
 						((TextMesh) InfoText.GetComponent(typeof(TextMesh))).text = "BONUS: \n" + (Mathf.Floor((BonusScore)));
@@ -354,8 +354,8 @@ public class Game_Code : MonoBehaviour {
 						if (PlayerPrefs.GetInt("Sound") == 1) {
 							AudioSource.PlayClipAtPoint(FailSFX, transform.position);
 						}
-						GameObject InfoText = (GameObject) Instantiate((GameObject) Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
-						InfoText.transform.position = new Vector3(((Component)Code).gameObject.transform.position.x, InfoText.transform.position.y, InfoText.transform.position.z);
+						GameObject InfoText = (GameObject) Instantiate(Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation);
+						InfoText.transform.position = new Vector3(Code.gameObject.transform.position.x, InfoText.transform.position.y, InfoText.transform.position.z);
 						((ExpanderText_Code) InfoText.GetComponent(typeof(ExpanderText_Code))).Loc = new Vector3(0, 0, 6);
 						((ExpanderText_Code) InfoText.GetComponent(typeof(ExpanderText_Code))).EXPAND = true;
 						((TextMesh) InfoText.GetComponent(typeof(TextMesh))).text = "NOT IN\nTIME";
@@ -445,9 +445,9 @@ public class Game_Code : MonoBehaviour {
 		}
 		if (AAvoid.length == 0) {
 			PlayerPrefs.SetInt("AAvoid", 1);
-			GameObject MissionSign = (GameObject) Instantiate((GameObject) Resources.Load("System/AchievementSign", typeof(GameObject)));
+			GameObject MissionSign = (GameObject) Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)));
 			((AchievementSign_Code) MissionSign.GetComponent(typeof(AchievementSign_Code))).Tip.text = "UNTOUCHABLE";
-			Object[] ListSprite = (Object[]) Resources.LoadAll("AchievementIcons");
+			Object[] ListSprite = Resources.LoadAll("AchievementIcons");
 			((AchievementSign_Code) MissionSign.GetComponent(typeof(AchievementSign_Code))).Icon.sprite = ListSprite[16] as Sprite;
 		}
 	}

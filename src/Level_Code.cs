@@ -20,7 +20,7 @@ public class Level_Code : MonoBehaviour {
 		int Stage = PlayerPrefs.GetInt("Stage");
 		int World = PlayerPrefs.GetInt("World");
 		
-		GameObject obj = (GameObject)Instantiate((GameObject)Resources.Load ("System/ExpanderText",typeof(GameObject)),Vector3.zero,transform.rotation);
+		GameObject obj = (GameObject)Instantiate(Resources.Load ("System/ExpanderText",typeof(GameObject)),Vector3.zero,transform.rotation);
 		GameObject RGUI = GameObject.Find("RGUI");
 		obj.transform.parent = RGUI.transform;
 		obj.transform.localPosition = new Vector3(0,5,0);

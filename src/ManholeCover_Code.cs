@@ -28,38 +28,38 @@ public class ManholeCover_Code : MonoBehaviour
 		}
 		if (Code.STATE == "Stand")
 		{
-			if (((Component)coll).gameObject.tag == "Player")
+			if (coll.gameObject.tag == "Player")
 			{
 				if (!(Alrilio.SuckerCD <= 0f))
 				{
 					if (PlayerPrefs.GetInt("Sucker") == 4)
 					{
 						Code.STATE = "Suckered";
-						((Component)this).gameObject.tag = "Punched";
+						gameObject.tag = "Punched";
 						((Manhole_Code)Hole.GetComponent(typeof(Manhole_Code))).OpenCD = 0.1f;
 					}
 					else
 					{
 						Code.STATE = "Punched";
-						((Component)this).gameObject.tag = "Untagged";
-						Destroy((UnityEngine.Object)((Component)this).collider);
+						gameObject.tag = "Untagged";
+						Destroy(collider);
 						((Manhole_Code)Hole.GetComponent(typeof(Manhole_Code))).OpenCD = 0.1f;
 					}
-					((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
+					((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
 					Alrilio.Suckered("ManholeCover");
 				}
 				else if (!(Alrilio.VodkaCD <= 0f))
 				{
 					Code.STATE = "Punched";
-					((Component)this).gameObject.tag = "Untagged";
-					Destroy((UnityEngine.Object)((Component)this).collider);
-					((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
+					gameObject.tag = "Untagged";
+					Destroy(collider);
+					((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
 					((Manhole_Code)Hole.GetComponent(typeof(Manhole_Code))).OpenCD = 0.1f;
 					Alrilio.Vodkad("ManholeCover");
 				}
 				else
 				{
-					float distance = Mathf.Abs(((Component)coll).gameObject.transform.position.x - ((Component)this).transform.position.x);
+					float distance = Mathf.Abs(coll.gameObject.transform.position.x - transform.position.x);
 					if (!(distance >= Alrilio.GrazeDist))
 					{
 						Alrilio.Hit(Dmg, SpeedDeduction, SpeedReduction);
@@ -73,14 +73,14 @@ public class ManholeCover_Code : MonoBehaviour
 			}
 			else
 			{
-				if ((((Component)this).transform.position.z <= ((Component)coll).transform.position.z))
+				if (transform.position.z <= coll.transform.position.z)
 				{
 					return;
 				}
-				Unit_Code unit = (Unit_Code)((Component)coll).GetComponent(typeof(Unit_Code));
-				if (!((UnityEngine.Object)(object)unit == (UnityEngine.Object)null) && ((Component)coll).gameObject.tag == "Vehicle")
+				Unit_Code unit = (Unit_Code)coll.GetComponent(typeof(Unit_Code));
+				if (unit != null && coll.gameObject.tag == "Vehicle")
 				{
-					if (((Component)unit).gameObject.tag == "Punched")
+					if (unit.gameObject.tag == "Punched")
 					{
 						Hit("Up");
 						unit.DEAD = true;
@@ -111,39 +111,39 @@ public class ManholeCover_Code : MonoBehaviour
 		}
 		else
 		{
-			if ((!(Code.STATE == "Downing") && !(Code.STATE == "Uping")))
+			if (!(Code.STATE == "Downing") && !(Code.STATE == "Uping"))
 			{
 				return;
 			}
-			if (((Component)coll).gameObject.tag == "Player")
+			if (coll.gameObject.tag == "Player")
 			{
 				if (!(Alrilio.SuckerCD <= 0f))
 				{
 					if (PlayerPrefs.GetInt("Sucker") == 4)
 					{
 						Code.STATE = "Suckered";
-						((Component)this).gameObject.tag = "Punched";
+						gameObject.tag = "Punched";
 					}
 					else
 					{
 						Code.STATE = "Punched";
-						((Component)this).gameObject.tag = "Untagged";
-						Destroy((UnityEngine.Object)((Component)this).collider);
+						gameObject.tag = "Untagged";
+						Destroy(collider);
 					}
-					((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
+					((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
 					Alrilio.Suckered("ManholeCover");
 				}
 				else if (!(Alrilio.VodkaCD <= 0f))
 				{
 					Code.STATE = "Punched";
-					((Component)this).gameObject.tag = "Untagged";
-					Destroy((UnityEngine.Object)((Component)this).collider);
-					((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
+					gameObject.tag = "Untagged";
+					Destroy(collider);
+					((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
 					Alrilio.Vodkad("ManholeCover");
 				}
 				else
 				{
-					float distance = Mathf.Abs(((Component)coll).gameObject.transform.position.x - ((Component)this).transform.position.x);
+					float distance = Mathf.Abs(coll.gameObject.transform.position.x - transform.position.x);
 					if (!(distance >= Alrilio.GrazeDist))
 					{
 						Alrilio.Hit(Dmg * 2f, SpeedDeduction, SpeedReduction);
@@ -155,12 +155,12 @@ public class ManholeCover_Code : MonoBehaviour
 					}
 				}
 			}
-			else if ((((Component)this).transform.position.z > ((Component)coll).transform.position.z))
+			else if (transform.position.z > coll.transform.position.z)
 			{
-				Unit_Code unit = (Unit_Code)((Component)coll).GetComponent(typeof(Unit_Code));
-				if (!((UnityEngine.Object)(object)unit == (UnityEngine.Object)null))
+				Unit_Code unit = (Unit_Code)coll.GetComponent(typeof(Unit_Code));
+				if (unit != null)
 				{
-					if (((Component)unit).gameObject.tag == "Punched")
+					if (unit.gameObject.tag == "Punched")
 					{
 						unit.DEAD = true;
 						Death();
@@ -184,11 +184,11 @@ public class ManholeCover_Code : MonoBehaviour
 		if (PlayerPrefs.GetInt("Sound") == 1)
 		{
 			UnityEngine.Object[] clips = Resources.LoadAll("SFX/Hit");
-			AudioSource.PlayClipAtPoint(clips[UnityEngine.Random.Range(0, clips.Length)] as AudioClip, ((Component)this).transform.position);
+			AudioSource.PlayClipAtPoint(clips[UnityEngine.Random.Range(0, clips.Length)] as AudioClip, transform.position);
 		}
 		Code.STATE = Dir;
-		((SpriteRenderer)((Component)this).gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
-		Instantiate((UnityEngine.Object)BoomEFF, ((Component)this).transform.position, ((Component)this).transform.rotation);
+		((SpriteRenderer)gameObject.GetComponent(typeof(SpriteRenderer))).sprite = Smashed_spr;
+		Instantiate(BoomEFF, transform.position, transform.rotation);
 		((Manhole_Code)Hole.GetComponent(typeof(Manhole_Code))).OpenCD = 0.1f;
 	}
 
@@ -204,15 +204,15 @@ public class ManholeCover_Code : MonoBehaviour
 		}
 		else if (Code.STATE == "Uping")
 		{
-			if (!(((Component)this).transform.position.z >= 20f))
+			if (!(transform.position.z >= 20f))
 			{
-				Vector3 position = ((Component)this).transform.position;
-				position.z = ((Component)this).transform.position.z + 30f * Time.deltaTime;
-				((Component)this).transform.position = position;
+				Vector3 position = transform.position;
+				position.z = transform.position.z + 30f * Time.deltaTime;
+				transform.position = position;
 			}
 			else
 			{
-				Destroy((UnityEngine.Object)((Component)this).gameObject);
+				Destroy(gameObject);
 			}
 		}
 		else if (Code.STATE == "Down")
@@ -221,33 +221,33 @@ public class ManholeCover_Code : MonoBehaviour
 		}
 		else if (Code.STATE == "Downing")
 		{
-			if (!(((Component)this).transform.position.z <= -20f))
+			if (!(transform.position.z <= -20f))
 			{
-				Vector3 position2 = ((Component)this).transform.position;
-				position2.z = ((Component)this).transform.position.z - 10f * Time.deltaTime;
-				((Component)this).transform.position = position2;
+				Vector3 position2 = transform.position;
+				position2.z = transform.position.z - 10f * Time.deltaTime;
+				transform.position = position2;
 			}
 		}
 		else if (Code.STATE == "Punched")
 		{
-			if (!(((Component)this).transform.position.z >= 20f))
+			if (!(transform.position.z >= 20f))
 			{
-				Vector3 position3 = ((Component)this).transform.position;
-				position3.z = ((Component)this).transform.position.z + 20f * Time.deltaTime;
-				((Component)this).transform.position = position3;
-				Vector3 localScale = ((Component)this).transform.localScale;
-				localScale.x = ((Component)this).transform.localScale.x + 2f * Time.deltaTime;
-				((Component)this).transform.localScale = localScale;
-				Vector3 localScale2 = ((Component)this).transform.localScale;
-				localScale2.y = ((Component)this).transform.localScale.y + 2f * Time.deltaTime;
-				((Component)this).transform.localScale = localScale2;
-				Vector3 position4 = ((Component)this).transform.position;
-				position4.y = ((Component)this).transform.position.y + 4f * Time.deltaTime;
-				((Component)this).transform.position = position4;
+				Vector3 position3 = transform.position;
+				position3.z = transform.position.z + 20f * Time.deltaTime;
+				transform.position = position3;
+				Vector3 localScale = transform.localScale;
+				localScale.x = transform.localScale.x + 2f * Time.deltaTime;
+				transform.localScale = localScale;
+				Vector3 localScale2 = transform.localScale;
+				localScale2.y = transform.localScale.y + 2f * Time.deltaTime;
+				transform.localScale = localScale2;
+				Vector3 position4 = transform.position;
+				position4.y = transform.position.y + 4f * Time.deltaTime;
+				transform.position = position4;
 			}
 			else
 			{
-				Destroy((UnityEngine.Object)((Component)this).gameObject);
+				Destroy(gameObject);
 			}
 		}
 		else
@@ -256,15 +256,15 @@ public class ManholeCover_Code : MonoBehaviour
 			{
 				return;
 			}
-			if (!(((Component)this).transform.position.z >= 20f))
+			if (!(transform.position.z >= 20f))
 			{
-				Vector3 position5 = ((Component)this).transform.position;
-				position5.z = ((Component)this).transform.position.z + 20f * Time.deltaTime;
-				((Component)this).transform.position = position5;
+				Vector3 position5 = transform.position;
+				position5.z = transform.position.z + 20f * Time.deltaTime;
+				transform.position = position5;
 			}
 			else
 			{
-				Destroy((UnityEngine.Object)((Component)this).gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -274,15 +274,15 @@ public class ManholeCover_Code : MonoBehaviour
 		if (PlayerPrefs.GetInt("Sound") == 1)
 		{
 			UnityEngine.Object[] clips = Resources.LoadAll("SFX/Explode");
-			AudioSource.PlayClipAtPoint(clips[UnityEngine.Random.Range(0, clips.Length)] as AudioClip, ((Component)this).transform.position);
+			AudioSource.PlayClipAtPoint(clips[UnityEngine.Random.Range(0, clips.Length)] as AudioClip, transform.position);
 		}
-		GameObject boom = (GameObject)Instantiate((UnityEngine.Object)BoomEFF, ((Component)this).transform.position, ((Component)this).transform.rotation);
+		GameObject boom = (GameObject)Instantiate(BoomEFF, transform.position, transform.rotation);
 		int angle = UnityEngine.Random.Range(0, 360);
 		Quaternion rotation = boom.transform.rotation;
 		Vector3 eulerAngles = rotation.eulerAngles;
 		eulerAngles.z = angle;
 		rotation.eulerAngles = eulerAngles;
 		boom.transform.rotation = rotation;
-		Destroy((UnityEngine.Object)((Component)this).gameObject);
+		Destroy(gameObject);
 	}
 }

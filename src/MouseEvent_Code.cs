@@ -19,7 +19,7 @@ public class MouseEvent_Code : MonoBehaviour
 		if (alrilio != null)
 		{
 			this.Alrilio = ((Alrilio_Code)alrilio.GetComponent(typeof(Alrilio_Code)));
-			this.Game = ((Game_Code)((Component)Camera.main).GetComponent(typeof(Game_Code)));
+			this.Game = ((Game_Code)Camera.main.GetComponent(typeof(Game_Code)));
 		}
 	}
 	
@@ -73,8 +73,8 @@ public class MouseEvent_Code : MonoBehaviour
 		
 		if (FunctionTask == "Restart")
 		{
-			loading = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("System/LoadingScreen", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			loading.transform.parent = ((Component)Camera.main).transform;
+			loading = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("System/LoadingScreen", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+			loading.transform.parent = Camera.main.transform;
 			Vector3 pos = loading.transform.localPosition;
 			pos.x = 0;
 			loading.transform.localPosition = pos;
@@ -141,8 +141,8 @@ public class MouseEvent_Code : MonoBehaviour
 		}
 		else if (FunctionTask == "Home")
 		{
-			loading = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("System/LoadingScreen", typeof(GameObject)), Vector3.zero, Quaternion.identity);
-			loading.transform.parent = ((Component)Camera.main).transform;
+			loading = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("System/LoadingScreen", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+			loading.transform.parent = Camera.main.transform;
 			Vector3 pos = loading.transform.localPosition;
 			pos.x = 0;
 			loading.transform.localPosition = pos;

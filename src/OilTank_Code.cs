@@ -28,7 +28,7 @@ public class OilTank_Code : MonoBehaviour {
 				if (PlayerPrefs.GetInt("AOilTank") < 20) {
 					PlayerPrefs.SetInt("AOilTank", (PlayerPrefs.GetInt("AOilTank") + 1));
 					if (PlayerPrefs.GetInt("AOilTank") >= 20) {
-						GameObject AchievementSign = ((GameObject) (Object.Instantiate((GameObject) (Resources.Load("System/AchievementSign", typeof(GameObject))))));
+						GameObject AchievementSign = ((GameObject) (Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)))));
 						((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "EXPLOSIVE EXCITEMENT";
 						object[] Icons = Resources.LoadAll("AchievementIcons");
 						((AchievementSign_Code) (AchievementSign.GetComponent(typeof(AchievementSign_Code)))).Icon.sprite = (Icons[13] as Sprite);

@@ -67,10 +67,10 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
                         UnityEngine.PlayerPrefs.SetInt("APolice", UnityEngine.PlayerPrefs.GetInt("APolice") + 1);
                         if (UnityEngine.PlayerPrefs.GetInt("APolice") >= 20)
                         {
-                            UnityEngine.GameObject SignButton = (UnityEngine.GameObject)UnityEngine.Object.Instantiate((UnityEngine.GameObject)UnityEngine.Resources.Load("System/AchievementSign", typeof(UnityEngine.GameObject)));
+                            UnityEngine.GameObject SignButton = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("System/AchievementSign", typeof(UnityEngine.GameObject)));
                             ((AchievementSign_Code)(SignButton.GetComponent(typeof(AchievementSign_Code)))).Tip.text = "I SHOT THE SHERIFF";
                             UnityEngine.Object[] Images = UnityEngine.Resources.LoadAll("AchievementIcons");
-                            ((AchievementSign_Code)(SignButton.GetComponent(typeof(AchievementSign_Code)))).Icon.sprite = (UnityEngine.Sprite)(Images[5] as UnityEngine.Sprite);
+                            ((AchievementSign_Code)(SignButton.GetComponent(typeof(AchievementSign_Code)))).Icon.sprite = Images[5] as UnityEngine.Sprite;
                         }
                     }
 

@@ -36,7 +36,7 @@ public class PowerupTip_Code : MonoBehaviour
 	public virtual void UpdateText()
 	{
 		int lvl = PlayerPrefs.GetInt(this.Powerup);
-		this.PriceBox.text = Convert.ToString(Mathf.Pow(2, (float)lvl) * Price);
+		this.PriceBox.text = Convert.ToString(Mathf.Pow(2, lvl) * Price);
 		this.ShowPrice.text = this.PriceBox.text;
 		if (lvl == 0)
 		{
@@ -93,7 +93,7 @@ public class PowerupTip_Code : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		if (((UnityEngine.Object)this.Tooltip).name == this.Powerup)
+		if (this.Tooltip.name == this.Powerup)
 		{
 			if (Input.GetMouseButtonUp(0))
 			{
@@ -102,7 +102,7 @@ public class PowerupTip_Code : MonoBehaviour
 				RaycastHit hit = default(RaycastHit);
 				if (Physics.Raycast(cast, out hit))
 				{
-					HitObj = ((Component)hit.transform).gameObject;
+					HitObj = hit.transform.gameObject;
 				}
 				if (HitObj != null)
 				{
@@ -113,12 +113,12 @@ public class PowerupTip_Code : MonoBehaviour
 					else if (HitObj.name == "NoBuy")
 					{
 						this.Tooltip.SetActive(false);
-						((UnityEngine.Object)this.Tooltip).name = string.Empty;
+						this.Tooltip.name = string.Empty;
 						if (PlayerPrefs.GetInt("Sound") == 1)
 						{
 							AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/GUINo", typeof(AudioClip)), this.transform.position);
 						}
-						((Menu_Code)((Component)Camera.main).GetComponent(typeof(Menu_Code))).STATE = "Powerups";
+						((Menu_Code)Camera.main.GetComponent(typeof(Menu_Code))).STATE = "Powerups";
 						Vector3 backPos = this.BackBtn.transform.localPosition;
 						backPos.y = -4;
 						this.BackBtn.transform.localPosition = backPos;
@@ -159,10 +159,10 @@ public class PowerupTip_Code : MonoBehaviour
 	public virtual IEnumerator OnMouseUp()
 	{
 		yield return null;
-		if (((Menu_Code)((Component)Camera.main).GetComponent(typeof(Menu_Code))).STATE != "Buying")
+		if (((Menu_Code)Camera.main.GetComponent(typeof(Menu_Code))).STATE != "Buying")
 		{
 			this.Tooltip.SetActive(true);
-			((UnityEngine.Object)this.Tooltip).name = this.Powerup;
+			this.Tooltip.name = this.Powerup;
 			this.UpdateText();
 			Vector3 backPos = this.BackBtn.transform.localPosition;
 			backPos.y = -10;
@@ -172,25 +172,25 @@ public class PowerupTip_Code : MonoBehaviour
 			{
 				AudioSource.PlayClipAtPoint((AudioClip)Resources.Load("SFX/GUIYes", typeof(AudioClip)), this.transform.position);
 			}
-			((Menu_Code)((Component)Camera.main).GetComponent(typeof(Menu_Code))).STATE = "Buying";
+			((Menu_Code)Camera.main.GetComponent(typeof(Menu_Code))).STATE = "Buying";
 		}
 	}
 	
 	public virtual void Buy()
 	{
-		if (((UnityEngine.Object)this.Tooltip).name == this.Powerup)
+		if (this.Tooltip.name == this.Powerup)
 		{
 			int lvl = PlayerPrefs.GetInt(this.Powerup);
 			int coin = PlayerPrefs.GetInt("Coin");
 			if (lvl < 4)
 			{
-				if (coin >= Mathf.Pow(2, (float)lvl) * Price)
+				if (coin >= Mathf.Pow(2, lvl) * Price)
 				{
-					coin = ((int)(coin - Mathf.Pow(2, (float)lvl) * Price));
+					coin = ((int)(coin - Mathf.Pow(2, lvl) * Price));
 					PlayerPrefs.SetInt("Coin", coin);
 					PlayerPrefs.SetInt(this.Powerup, lvl + 1);
 					this.UpdateText();
-					((Menu_Code)((Component)Camera.main).GetComponent(typeof(Menu_Code))).UpdateText();
+					((Menu_Code)Camera.main.GetComponent(typeof(Menu_Code))).UpdateText();
 					if (lvl == 3)
 					{
 						this.YesBtn.SetActive(false);
@@ -204,7 +204,7 @@ public class PowerupTip_Code : MonoBehaviour
 							GameObject WAlert;
 							if (PlayerPrefs.GetInt("APowerups") == 1)
 							{
-								WAlert = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("System/AchievementSign", typeof(GameObject)));
+								WAlert = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)));
 								AchievementSign_Code sign = ((AchievementSign_Code)WAlert.GetComponent(typeof(AchievementSign_Code)));
 								sign.Tip.text = "WELL OILED";
 								UnityEngine.Object[] icons = Resources.LoadAll("AchievementIcons");
@@ -212,7 +212,7 @@ public class PowerupTip_Code : MonoBehaviour
 							}
 							else if (PlayerPrefs.GetInt("APowerups") == 5)
 							{
-								WAlert = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("System/AchievementSign", typeof(GameObject)));
+								WAlert = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject)));
 								AchievementSign_Code sign = ((AchievementSign_Code)WAlert.GetComponent(typeof(AchievementSign_Code)));
 								sign.Tip.text = "APEX PREDATOR";
 								UnityEngine.Object[] icons = Resources.LoadAll("AchievementIcons");

@@ -41,7 +41,7 @@ public class SkillTooltip_Code : MonoBehaviour {
 					Tooltip.SetActive(false);
 					Tooltip.name = "";
 					if (PlayerPrefs.GetInt("Sound") == 1) AudioSource.PlayClipAtPoint(Resources.Load("SFX/GUINo", typeof(AudioClip)) as AudioClip, transform.position);
-					(((Camera.main.GetComponent(typeof(Menu_Code)) as Menu_Code)) as Menu_Code).STATE = "Skills";
+					(Camera.main.GetComponent(typeof(Menu_Code)) as Menu_Code).STATE = "Skills";
 					BackBtn.transform.localPosition = new Vector3(BackBtn.transform.localPosition.x, -4, BackBtn.transform.localPosition.z);
 				}
 			}
@@ -77,7 +77,7 @@ public class SkillTooltip_Code : MonoBehaviour {
 			else if (Skill == "Wolf") { if (PlayerPrefs.GetInt("Greed") == 0 && PlayerPrefs.GetInt("Haste") == 0) YesBtn.SetActive(false); }
 			BackBtn.transform.localPosition = new Vector3(BackBtn.transform.localPosition.x, -10, BackBtn.transform.localPosition.z);
 			if (PlayerPrefs.GetInt("Sound") == 1) AudioSource.PlayClipAtPoint(Resources.Load("SFX/GUIYes", typeof(AudioClip)) as AudioClip, transform.position);
-			(((Camera.main.GetComponent(typeof(Menu_Code)) as Menu_Code)) as Menu_Code).STATE = "Skilling";
+			(Camera.main.GetComponent(typeof(Menu_Code)) as Menu_Code).STATE = "Skilling";
 		}
 	}
 	public virtual void Buy() {
@@ -95,7 +95,7 @@ public class SkillTooltip_Code : MonoBehaviour {
 				(Sign.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Icon.sprite = icons[4] as Sprite;
 			}
 		Tooltip.SetActive(false);
-		(((Camera.main.GetComponent(typeof(Menu_Code)) as Menu_Code)) as Menu_Code).STATE = "Skills";
+		(Camera.main.GetComponent(typeof(Menu_Code)) as Menu_Code).STATE = "Skills";
 		BackBtn.transform.localPosition = new Vector3(BackBtn.transform.localPosition.x, -4, BackBtn.transform.localPosition.z);
 	}
 }
