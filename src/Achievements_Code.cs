@@ -290,6 +290,4 @@ public class Achievements_Code : MonoBehaviour
 
         return result.Substring(1, result.Length - 1);
     }
-
-    public virtual void  Main(){}
 }

@@ -50,8 +50,4 @@ public class Bit_Code : MonoBehaviour
 			UnityEngine.Object.Destroy(this.gameObject);
 		}
 	}
-	
-	public Bit_Code()
-	{
-	}
 }

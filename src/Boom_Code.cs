@@ -68,8 +68,4 @@ public class Boom_Code : MonoBehaviour
 			}
 		}
 	}
-	
-	public Boom_Code()
-	{
-	}
 }

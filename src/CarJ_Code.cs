@@ -224,8 +224,4 @@ public class CarJ_Code : MonoBehaviour
 		Explode();
 		UnityEngine.Object.Destroy(this.gameObject);
 	}
-	
-	public CarJ_Code()
-	{
-	}
 }

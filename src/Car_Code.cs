@@ -363,8 +363,4 @@ public class Car_Code : MonoBehaviour
 		Explode();
 		UnityEngine.Object.Destroy(this.gameObject);
 	}
-	
-	public Car_Code()
-	{
-	}
 }

@@ -59,6 +59,4 @@ public class Cloud_Code : MonoBehaviour
             transform.position = newnewPosition;
         }
     }
-
-    public virtual void  Main(){}
 }

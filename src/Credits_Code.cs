@@ -41,6 +41,4 @@ public class Credits_Code : MonoBehaviour
             }
         }
     }
-
-    public virtual void  Main(){}
 }

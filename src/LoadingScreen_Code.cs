@@ -13,6 +13,4 @@ public class LoadingScreen_Code : MonoBehaviour
     {
         Destroy(gameObject);
     }
-
-    public virtual void  Main(){}
 }

@@ -298,5 +298,4 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
     }
 
     #endregion
-    public void Main() { }
 }
