@@ -89,8 +89,7 @@ public Array APunch;
 	}
 	
 	public virtual void StartGame() {
-		var target = new Vector3(transform.position.x,9.3f,transform.position.z);
-		transform.position = target ;
+		transform.position = new Vector3(transform.position.x,9.3f,transform.position.z);
 		TargetX = transform.position.x;
 		Score = 0;
 		ScoreRegen = 0;
@@ -366,9 +365,8 @@ public Array APunch;
 		if(SqueakCD > 0) {
 			SqueakCD -= Time.deltaTime*(1/Time.timeScale);
 			if(SqueakCD < 1){
-			var EFFy = SqueakCD*0.2f;
 			var PencilColor = SqueakyEFF.color;
-			PencilColor.a = EFFy;
+			PencilColor.a = SqueakCD*0.2f;
 			SqueakyEFF.color = PencilColor;
 			Squeaked += (1-Squeaked) * (Time.deltaTime*(1/Time.timeScale));	//It needs time to transform between the speeds. Time.timeScale is there for slow-mo affect.
 			Time.timeScale = Squeaked;}
@@ -417,9 +415,8 @@ public Array APunch;
 			Pencil.r = ExPencil;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil;
 			if((gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.r > 1){
-			var ExPencil1 = 1;
 			var Pencil1 = (gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
-			Pencil1.r = ExPencil1;
+			Pencil1.r = 1;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil1;
 			ColorR = false;}
 			}
@@ -429,9 +426,8 @@ public Array APunch;
 			Pencil.r = ExPencil;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil;
 			if((gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.r < 0){
-			var ExPencil1 = 0;
 			var Pencil1 = (gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
-			Pencil1.r = ExPencil1;
+			Pencil1.r = 0;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil1;
 			ColorR = true;}
 			}
@@ -442,9 +438,8 @@ public Array APunch;
 			Pencil.g = ExPencil;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil;
 			if((gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.g > 1){
-			var ExPencil1 = 1;
 			var Pencil1 = (gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
-			Pencil1.g = ExPencil1;
+			Pencil1.g = 1;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil1;
 			ColorG = false;
 			}}
@@ -454,9 +449,8 @@ public Array APunch;
 			Pencil.g = ExPencil;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil;
 			if((gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.g < 0){
-			var ExPencil1 = 0;
 			var Pencil1 = (gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
-			Pencil1.g = ExPencil1;
+			Pencil1.g = 0;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil1;
 			ColorG = true;}
 			}
@@ -466,9 +460,8 @@ public Array APunch;
 			Pencil.b = ExPencil;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil;
 			if((gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.b > 1){
-			var ExPencil1 = 1;
 			var Pencil1 = (gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
-			Pencil1.b = ExPencil1;
+			Pencil1.b = 1;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil1;
 			ColorB = false;
 			}}
@@ -478,9 +471,8 @@ public Array APunch;
 			Pencil.b = ExPencil;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil;
 			if((gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color.b < 0){
-			var ExPencil1 = 0;
 			var Pencil1 = (gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
-			Pencil1.b = ExPencil1;
+			Pencil1.b = 0;
 			(gameObject.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = Pencil1;
 			ColorB = true;}
 			}
@@ -735,9 +727,8 @@ public Array APunch;
 		else if(level == 4) {Squeaked = 0.2f;
 		Ani.speed = 1/Squeaked;}
 		SqueakCD = 3;
-		var EFFy = 0.2f;
 		var PencilColor = SqueakyEFF.color;
-		PencilColor.a = EFFy;
+		PencilColor.a = 0.2f;
 		SqueakyEFF.color = PencilColor;
 		Time.timeScale = Squeaked;
 		(Btn.GetComponent(typeof(PowerupBtn_Code)) as PowerupBtn_Code).Use();
@@ -1015,7 +1006,7 @@ public Array APunch;
 	}
 	
 	public virtual void Vodkad(string thingy) {
-		var clone = Instantiate(PunchEFF, transform.position, transform.rotation) as GameObject;
+		Instantiate(PunchEFF, transform.position, transform.rotation);
 		if(PlayerPrefs.GetInt("APunch") == 0) APunched(thingy);
 		Ani.Play("Punch");
 		//Achievements
@@ -1033,7 +1024,7 @@ public Array APunch;
 	
 	public virtual void Suckered(string thingy) {
 		SuckerCD = 0;
-		var clone = Instantiate(PunchEFF, transform.position, transform.rotation) as GameObject;
+		Instantiate(PunchEFF, transform.position, transform.rotation);
 		if(PlayerPrefs.GetInt("Sound") == 1){
 			var lines = Resources.LoadAll("SFX/Sucker/SuckerHit");
 		 	AudioSource.PlayClipAtPoint(lines[Random.Range(0, lines.Length)] as AudioClip , transform.position);}

@@ -20,9 +20,8 @@ public class Boom_Code : MonoBehaviour
 	{
 		GameObject found;
 		UnityEngine.Object[] clips;
-		int groundY = 0;
 		Vector3 position = this.transform.position;
-		position.y = groundY;
+		position.y = 0;
 		this.transform.position = position;
 		found = GameObject.Find("Alrilio");
 		Alrilio = (Alrilio_Code) found.GetComponent(typeof(Alrilio_Code));

@@ -36,9 +36,8 @@ public class CarJ_Code : MonoBehaviour
 	{
 		GameObject found;
 		int variant;
-		int groundY = (0 - 1);
 		Vector3 position = this.transform.position;
-		position.y = groundY;
+		position.y = -1;
 		this.transform.position = position;
 		found = GameObject.Find("Alrilio");
 		Alrilio = (Alrilio_Code) found.GetComponent(typeof(Alrilio_Code));

@@ -24,9 +24,8 @@ public class Credits_Code : MonoBehaviour
 
             if (transform.localPosition.y > 35)
             {
-                float CY2 = -6;
                 var newPosition1 = transform.localPosition;
-                newPosition1.y = CY2;
+                newPosition1.y = -6;
                 transform.localPosition = newPosition1;
 
                 //Check for Achievement.

@@ -292,7 +292,7 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
     // For Death
     public void Death()
     {
-        UnityEngine.GameObject Eff = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(BoomEFF, transform.position, transform.rotation);
+        UnityEngine.Object.Instantiate(BoomEFF, transform.position, transform.rotation);
         Explode();
         Destroy(gameObject);
     }

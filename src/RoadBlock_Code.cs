@@ -128,7 +128,7 @@ public class RoadBlock_Code : MonoBehaviour {
 	}
 
 	public void Death () {
-		GameObject Boom = ((GameObject) (Object.Instantiate(BoomEFF, transform.position, transform.rotation)));
+		Object.Instantiate(BoomEFF, transform.position, transform.rotation);
 		Explode();
 		Object.Destroy(gameObject);
 	}

@@ -21,10 +21,8 @@ public class Unit_Code : MonoBehaviour
 	public bool JUNCTION = false;	
 	public void Start()//start position of unit
 	{
-		var offsetY = -OffSetY;
-		
 		var tmpPost = transform.position;
-		tmpPost.y = offsetY;
+		tmpPost.y = -OffSetY;
 		transform.position = tmpPost;
 		
 		TargetX = transform.position.x;//init state
