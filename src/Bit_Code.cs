@@ -37,7 +37,7 @@ public class Bit_Code : MonoBehaviour
 		{
 			CD -= UnityEngine.Time.deltaTime;
 		}
-		else if (!(CD <= (0 - .2f)))
+		else if (!(CD <= -0.2f))
 		{
 			CD -= UnityEngine.Time.deltaTime;
 			alpha = ((SpriteRenderer) this.gameObject.GetComponent(typeof(SpriteRenderer))).color.a - (5 * UnityEngine.Time.deltaTime);

@@ -148,7 +148,7 @@ public class CarJ_Code : MonoBehaviour
 		Vector3 risePos;
 		if (Code.STATE == "Drive")
 		{
-			if (!(this.transform.position.z <= (0 - 20)))
+			if (!(this.transform.position.z <= -20))
 			{
 				if (Game.TimeLeft == 0)
 				{

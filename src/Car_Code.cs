@@ -62,7 +62,7 @@ public class Car_Code : MonoBehaviour
 					variantLimit = 4;
 				}
 				variant = UnityEngine.Random.Range(1, variantLimit);
-				float speed = UnityEngine.Random.Range((0 - 6f), 6f);
+				float speed = UnityEngine.Random.Range(-6f, 6f);
 				if (!(speed <= 0))
 				{
 					SpritePath = variant.ToString() + "S";
@@ -220,7 +220,7 @@ public class Car_Code : MonoBehaviour
 		Vector3 suckPos;
 		if (Code.STATE == "Drive")
 		{
-			if (!(this.transform.position.z <= (0 - 20)))
+			if (!(this.transform.position.z <= -20))
 			{
 				driveZ = this.transform.position.z - (Code.Speed * UnityEngine.Time.deltaTime);
 				drivePos = this.transform.position;

@@ -80,7 +80,7 @@ public class Game_Code : MonoBehaviour {
 		this.Code = (Alrilio_Code) AlrilioLoc.GetComponent(typeof(Alrilio_Code));
 		this.Level = (Level_Code) gameObject.GetComponent(typeof(Level_Code));
 		WhiteFlash.SetActive(true);
-		Vector3 MaxCamWidth = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth/2, 0, 0)) - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
+		Vector3 MaxCamWidth = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth/2, 0, 0)) - Camera.main.ScreenToWorldPoint(Vector3.zero);
 		float MaxWidth = MaxCamWidth.x*1.413f;
 		GameObject HUDOBJ = GameObject.Find("LGUI");
 		HUDOBJ.transform.localPosition = new Vector3(-MaxWidth, HUDOBJ.transform.localPosition.y, HUDOBJ.transform.localPosition.z);
@@ -328,7 +328,7 @@ public class Game_Code : MonoBehaviour {
 						TimeX.transform.parent = gameObject.transform;
 						TimeX.transform.localPosition = TimeBox.transform.localPosition;
 						((TextMesh) TimeX.GetComponent(typeof(TextMesh))).color = Color.red;
-						((ExpanderText_Code) TimeX.GetComponent(typeof(ExpanderText_Code))).Loc = new Vector3(0, 0, 0);
+						((ExpanderText_Code) TimeX.GetComponent(typeof(ExpanderText_Code))).Loc = Vector3.zero;
 						((ExpanderText_Code) TimeX.GetComponent(typeof(ExpanderText_Code))).EXPAND = true;
 						((TextMesh) TimeX.GetComponent(typeof(TextMesh))).text = ((TextMesh) TimeBox.GetComponent(typeof(TextMesh))).text;
 						((TextMesh) TimeBox.GetComponent(typeof(TextMesh))).text = string.Empty;

@@ -440,7 +440,7 @@ public class AchievementSign_Code : MonoBehaviour{
 		
 		
 		if(Camera.main.transform.position.y==16){//myview, offset nearby camera
-			var XLength = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth, 0, 0)) - Camera.main.ScreenToWorldPoint(new Vector3(0, 0, 0));
+			var XLength = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth, 0, 0)) - Camera.main.ScreenToWorldPoint(Vector3.zero);
 			
 			Size.x = (XLength.x/10)*7;
 			Size.y = 5;
