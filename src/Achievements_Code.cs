@@ -182,9 +182,9 @@ public class Achievements_Code : MonoBehaviour
             }
         }else if (AchieveList.transform.localPosition.x % 5 != 0)
         {
-            float testNmr = Mathf.Round(AchieveList.transform.localPosition.x / 5);
-            float rainySpeed = Vector2.Distance(AchieveList.transform.localPosition, new Vector2((testNmr) * 5, 0)) + 1;
-            AchieveList.transform.localPosition = Vector3.MoveTowards(AchieveList.transform.localPosition, new Vector3((testNmr) * 5, 0, 0), rainySpeed * 4 * Time.deltaTime);
+            float snapSlot = Mathf.Round(AchieveList.transform.localPosition.x / 5);
+            float snapSpeed = Vector2.Distance(AchieveList.transform.localPosition, new Vector2(snapSlot * 5, 0)) + 1;
+            AchieveList.transform.localPosition = Vector3.MoveTowards(AchieveList.transform.localPosition, new Vector3(snapSlot * 5, 0, 0), snapSpeed * 4 * Time.deltaTime);
         }
 
         if (AchieveList.transform.localPosition.x <= -75)
@@ -222,46 +222,46 @@ public class Achievements_Code : MonoBehaviour
             newPosition.x = 50;
             List2.transform.localPosition = newPosition;
         }
-        float testNmr1 = Mathf.Round(AchieveList.transform.localPosition.x / 5);
-        if (testNmr1 == 0)
+        float slot = Mathf.Round(AchieveList.transform.localPosition.x / 5);
+        if (slot == 0)
             AchieveTip.text = "HEROES NEVER DIE!\n\n" + WordWrap(Ach1);
-        else if (testNmr1 == -1)
+        else if (slot == -1)
             AchieveTip.text = "LIVING ON THE EDGE\n(" + PlayerPrefs.GetInt("AGraze") + "/50)\n" + WordWrap(Ach2);
-        else if (testNmr1 == -2)
+        else if (slot == -2)
             AchieveTip.text = "CREDIT TO TEAM\n\n" + WordWrap(Ach3);
-        else if (testNmr1 == -3)
+        else if (slot == -3)
             AchieveTip.text = "KING OF THE HILL\n\n" + WordWrap(Ach4);
-        else if (testNmr1 == -4)
+        else if (slot == -4)
             AchieveTip.text = "I SHOT THE SHERIFF\n(" + PlayerPrefs.GetInt("APolice") + "/20)\n" + WordWrap(Ach5);
-        else if (testNmr1 == -5)
+        else if (slot == -5)
             AchieveTip.text = "APEX PREDATOR\n(" + PlayerPrefs.GetInt("APowerups") + "/5)\n" + WordWrap(Ach6);
-        else if (testNmr1 == -6)
+        else if (slot == -6)
             AchieveTip.text = "WELL OILED\n\n" + WordWrap(Ach7);
-        else if (testNmr1 == -7)
+        else if (slot == -7)
             AchieveTip.text = "NEED FOR SPEED\n\n" + WordWrap(Ach8);
-        else if (testNmr1 == -8)
+        else if (slot == -8)
             AchieveTip.text = "CAT WHISPERER\n(" + PlayerPrefs.GetInt("ACat") + "/50)\n" + WordWrap(Ach9);
-        else if (testNmr1 == -9)
+        else if (slot == -9)
             AchieveTip.text = "BALLING OUT OF CONTROL\n\n" + WordWrap(Ach10);
-        else if (testNmr1 == -10)
+        else if (slot == -10)
             AchieveTip.text = "GREED IS TOO GOOD\n(" + PlayerPrefs.GetInt("ACoin") + "/1000000)\n" + WordWrap(Ach11);
-        else if (testNmr1 == -11)
+        else if (slot == -11)
             AchieveTip.text = "DRINK AND DRIVE\n(" + PlayerPrefs.GetInt("AVodka") + "/20)\n" + WordWrap(Ach12);
-        else if (testNmr1 == -12)
+        else if (slot == -12)
             AchieveTip.text = "EXPLOSIVE EXCITEMENT\n(" + PlayerPrefs.GetInt("AOilTank") + "/20)\n" + WordWrap(Ach13);
-        else if (testNmr1 == -13)
+        else if (slot == -13)
             AchieveTip.text = "DOGGONE IT!\n(" + PlayerPrefs.GetInt("AHotDog") + "/1000)\n" + WordWrap(Ach14);
-        else if (testNmr1 == -14)
+        else if (slot == -14)
             AchieveTip.text = "SCREAM FOR ICE CREAM\n(" + PlayerPrefs.GetInt("AIceCream") + "/1000)\n" + WordWrap(Ach15);
-        else if (testNmr1 == 5)
+        else if (slot == 5)
             AchieveTip.text = "UNTOUCHABLE\n\n" + WordWrap(Ach16);
-        else if (testNmr1 == 4)
+        else if (slot == 4)
             AchieveTip.text = "WALKING THE EARTH\n(" + Mathf.Round(PlayerPrefs.GetFloat("ADistT")) + "/40075000)\n" + WordWrap(Ach17);
-        else if (testNmr1 == 3)
+        else if (slot == 3)
             AchieveTip.text = "PUNCH OUT!\n\n" + WordWrap(Ach18);
-        else if (testNmr1 == 2)
+        else if (slot == 2)
             AchieveTip.text = "MARATHON RUNNER\n\n" + WordWrap(Ach19);
-        else if (testNmr1 == 1)
+        else if (slot == 1)
             AchieveTip.text = "HAPPILY EVER AFTER\n\n" + WordWrap(Ach20);
     }
 

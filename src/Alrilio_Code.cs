@@ -758,22 +758,22 @@ public Array APunch;
 		if(STATE == "Stand") if(Time.timeScale > 0.01) if(VodkaCD == 0 && ShowtiemCD == 0){
 		if((Btn.GetComponent(typeof(PowerupBtn_Code)) as PowerupBtn_Code).Count >= 1){
 		var level = PlayerPrefs.GetInt("Street");
-		var Arry = new Array();
+		var Vehicles = new Array();
 		var Vehicle = GameObject.FindGameObjectsWithTag("Vehicle");
 		foreach(GameObject VehicleObj in Vehicle ){
 			if((VehicleObj.GetComponent(typeof(Unit_Code)) as Unit_Code).Type == "ManCover"){
 				var Hole = (VehicleObj.GetComponent(typeof(ManholeCover_Code)) as ManholeCover_Code).Hole;
 				(Hole.GetComponent(typeof(Manhole_Code)) as Manhole_Code).OpenCD = 0;
 			}
-			Arry.push(VehicleObj);}
-		if(level < Arry.length)	StreetArray(Arry);
-		else level = Arry.length;
+			Vehicles.push(VehicleObj);}
+		if(level < Vehicles.length)	StreetArray(Vehicles);
+		else level = Vehicles.length;
 		for(var i = 0;i < level;i++){
-			var Power = Arry[i] as GameObject;
+			var VehicleObj = Vehicles[i] as GameObject;
 			if(Fuel/MaxFuel < 0.5 && Random.Range(0,2) == 1){
 				for(var a = 0;a < 3;a++){
 					var offset = Random.insideUnitCircle;
-					var clone = Instantiate(FoodEFF, new Vector3(Power.transform.position.x+offset.x,-1,Power.transform.position.z+offset.y), CoinEFF.transform.rotation) as GameObject;
+					var clone = Instantiate(FoodEFF, new Vector3(VehicleObj.transform.position.x+offset.x,-1,VehicleObj.transform.position.z+offset.y), CoinEFF.transform.rotation) as GameObject;
 					if(Random.Range(0,2) == 0) (clone.GetComponent(typeof(Food_Code)) as Food_Code).SpritePath = "HotDog";
 					else (clone.GetComponent(typeof(Food_Code)) as Food_Code).SpritePath = "IceCream";
 					if(PlayerPrefs.GetInt("Street") == 4) (clone.GetComponent(typeof(Food_Code)) as Food_Code).STREET = true;
@@ -781,12 +781,12 @@ public Array APunch;
 			} else {
 			for(var a = 0;a < 3;a++){
 				var offset = Random.insideUnitCircle;
-				var clone = Instantiate(CoinEFF, new Vector3(Power.transform.position.x+offset.x,-1,Power.transform.position.z+offset.y), CoinEFF.transform.rotation) as GameObject;
+				var clone = Instantiate(CoinEFF, new Vector3(VehicleObj.transform.position.x+offset.x,-1,VehicleObj.transform.position.z+offset.y), CoinEFF.transform.rotation) as GameObject;
 				if((clone.GetComponent(typeof(Coin_Code)) as Coin_Code).STATE == "Stand" && PlayerPrefs.GetInt("Street") == 4) (clone.GetComponent(typeof(Coin_Code)) as Coin_Code).STATE = "Street";
 			}
 			}
-		if(Power.name == "OilTanker") (Power.GetComponent(typeof(OilTank_Code)) as OilTank_Code).Exploder();
-		else (Power.GetComponent(typeof(Unit_Code)) as Unit_Code).DEAD = true;}
+		if(VehicleObj.name == "OilTanker") (VehicleObj.GetComponent(typeof(OilTank_Code)) as OilTank_Code).Exploder();
+		else (VehicleObj.GetComponent(typeof(Unit_Code)) as Unit_Code).DEAD = true;}
 		if(PlayerPrefs.GetInt("Sound") == 1){
 			var lines = Resources.LoadAll("SFX/Street");
 		 	var line = lines[Random.Range(0, lines.Length)] as AudioClip;
@@ -861,14 +861,14 @@ public Array APunch;
 				var Power = Btns[a].GetComponent(typeof(PowerupBtn_Code)) as PowerupBtn_Code;
 				if(Power != null ){
 					Power.Add();
-					var Offspr = (Btns[a].GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite;
+					var BtnSprite = (Btns[a].GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite;
 					var Clone = Instantiate(picEFF, Vector3.zero, picEFF.transform.rotation) as GameObject;
 					Clone.transform.parent = Camera.main.transform;
 					Clone.transform.localPosition = Btns[a].transform.localPosition;
 					var ClonePos = Clone.transform.localPosition;
 					ClonePos.z -= 0.5f;
 					Clone.transform.localPosition = ClonePos;
-					(Clone.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = Offspr;
+					(Clone.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = BtnSprite;
 					//Instantiate text
 					var Text = Instantiate(Resources.Load("System/ExpanderText", typeof(GameObject)), Vector3.zero, transform.rotation) as GameObject;
 					(Text.GetComponent(typeof(ExpanderText_Code)) as ExpanderText_Code).Loc = Text.transform.localPosition;
@@ -1063,11 +1063,11 @@ public Array APunch;
 		GameObject tmpObject;
 		int PoliceAmt;
 		var Vehicle = GameObject.FindGameObjectsWithTag("Vehicle");
-		foreach(GameObject Police1 in Vehicle ){
-			var Cop = Police1.GetComponent(typeof(PoliceCar_Code)) as PoliceCar_Code;
-			var UniA = Police1.GetComponent(typeof(Unit_Code)) as Unit_Code;
-			if(Cop != null)  { if(!UniA.DEAD){ if(!Cop.ENRAGED){
-				Police.push(Police1);}
+		foreach(GameObject VehicleObj in Vehicle ){
+			var Cop = VehicleObj.GetComponent(typeof(PoliceCar_Code)) as PoliceCar_Code;
+			var Unit = VehicleObj.GetComponent(typeof(Unit_Code)) as Unit_Code;
+			if(Cop != null)  { if(!Unit.DEAD){ if(!Cop.ENRAGED){
+				Police.push(VehicleObj);}
 			}}
 		}
 		
@@ -1091,9 +1091,9 @@ public Array APunch;
 		else
 		PoliceAmt = Police.length;
 		for(var i = 0; i < PoliceAmt; i++){
-		var Moin = Police[i] as GameObject;
-		(Moin.GetComponent(typeof(PoliceCar_Code)) as PoliceCar_Code).Enrage(12+i*2);
-		if(i != 0) (Moin.GetComponent(typeof(PoliceCar_Code)) as PoliceCar_Code).OffsetX = true;}
+		var PoliceObj = Police[i] as GameObject;
+		(PoliceObj.GetComponent(typeof(PoliceCar_Code)) as PoliceCar_Code).Enrage(12+i*2);
+		if(i != 0) (PoliceObj.GetComponent(typeof(PoliceCar_Code)) as PoliceCar_Code).OffsetX = true;}
 		}
 	}
 	
@@ -1170,9 +1170,9 @@ public Array APunch;
 	public virtual void Respawn() {
 		if(PlayerPrefs.GetInt("ARespawn")==0) {
 			PlayerPrefs.SetInt("ARespawn",1);
-			var Eagle = Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))) as GameObject;
-			(Eagle.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Tip.text = "HEROES NEVER DIE!";
-			(Eagle.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Icon.sprite = Resources.LoadAll("AchievementIcons")[1] as Sprite;	}
+			var RespawnSign = Instantiate(Resources.Load("System/AchievementSign", typeof(GameObject))) as GameObject;
+			(RespawnSign.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Tip.text = "HEROES NEVER DIE!";
+			(RespawnSign.GetComponent(typeof(AchievementSign_Code)) as AchievementSign_Code).Icon.sprite = Resources.LoadAll("AchievementIcons")[1] as Sprite;	}
 		Barrel.SetActive(true);
 		(Barrel.GetComponent(typeof(Animator)) as Animator).Play("Barrel",-1,0);
 		Ani.Play("Run");

@@ -64,20 +64,20 @@ public class Game_Code : MonoBehaviour {
 	{
 		CurBGM = audio.clip;
 		audio.Play();
-		int Value;
-		float Pixels = camera.pixelWidth;
-		float Pixels2 = camera.pixelHeight;
-		float Pixels3 = 11 - (Mathf.Floor((((Pixels / Pixels2) - 1) * 10)));
-		if (Pixels3 > 7) {
-			Pixels3 = 7;
+		int LaneNum;
+		float width = camera.pixelWidth;
+		float height = camera.pixelHeight;
+		float factor = 11 - Mathf.Floor((width / height - 1) * 10);
+		if (factor > 7) {
+			factor = 7;
 		} else {
-			if (Pixels3 < 5) {
-				Pixels3 = 5;
+			if (factor < 5) {
+				factor = 5;
 			}
 		}
-		Camera.main.orthographicSize = Pixels3;
-		GameObject AlrilioLoc = GameObject.Find("Alrilio");
-		this.Code = (Alrilio_Code) AlrilioLoc.GetComponent(typeof(Alrilio_Code));
+		Camera.main.orthographicSize = factor;
+		GameObject AlrilioObject = GameObject.Find("Alrilio");
+		this.Code = (Alrilio_Code) AlrilioObject.GetComponent(typeof(Alrilio_Code));
 		this.Level = (Level_Code) gameObject.GetComponent(typeof(Level_Code));
 		WhiteFlash.SetActive(true);
 		Vector3 MaxCamWidth = Camera.main.ScreenToWorldPoint(new Vector3(Camera.main.pixelWidth/2, 0, 0)) - Camera.main.ScreenToWorldPoint(Vector3.zero);
@@ -120,12 +120,12 @@ public class Game_Code : MonoBehaviour {
 		GameObject Spawn = null;
 		
 		// Lane and Road Spawn
-		Value = System.Convert.ToInt32(LanesNum[LanesNum.length-1]);
+		LaneNum = System.Convert.ToInt32(LanesNum[LanesNum.length-1]);
 		for (int i = -7; i <= 20; i++) {
 			for (int j = -12; j <= 13; j++) {
 				
 				// Select tile
-				if (j < -Value || j > Value) {
+				if (j < -LaneNum || j > LaneNum) {
 					Spawn = GrassBlockEFF;
 				} else {
 					Spawn = DirtBlockEFF;	
@@ -142,14 +142,14 @@ public class Game_Code : MonoBehaviour {
 							}
 						}
 					} else if (Spawn == GrassBlockEFF) {
-						((Grass_Code) Tile.GetComponent(typeof(Grass_Code))).LaneNum = Value;
+						((Grass_Code) Tile.GetComponent(typeof(Grass_Code))).LaneNum = LaneNum;
 					}
 				}
 			}
 		}
 		LaneCD = Random.Range(5, 10);
 		LanesPos = new UnityScript.Lang.Array();
-		Code.LaneNum = Value;
+		Code.LaneNum = LaneNum;
 		Code.StartGame();
 		if (PlayerPrefs.GetInt("MCur1") < PlayerPrefs.GetInt("MAmt1")) {
 			PlayerPrefs.SetInt("MCur1", 0);

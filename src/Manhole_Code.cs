@@ -9,9 +9,9 @@ public class Manhole_Code : MonoBehaviour {
 	public Alrilio_Code Alrilio;
 	// Use this for initialization
 	public void Start () {
-		GameObject Ra = GameObject.Find("Alrilio");
+		GameObject AlrilioObject = GameObject.Find("Alrilio");
 
-		Alrilio = ((Alrilio_Code) (Ra.GetComponent(typeof(Alrilio_Code))));
+		Alrilio = ((Alrilio_Code) (AlrilioObject.GetComponent(typeof(Alrilio_Code))));
 
 		GameObject Hole = ((GameObject) (Object.Instantiate(CoverEFF, new Vector3(transform.position.x, 0, transform.position.z - 0.2f), CoverEFF.transform.rotation)));
 

@@ -164,9 +164,9 @@ public class Menu_Code : MonoBehaviour {
         Missions.UpdateMissions();
     }
     public void UpdateText() {
-        GameObject textIt = GameObject.Find("CoinBox");
-        if (PlayerPrefs.GetInt("Coin") > 9999999) (textIt.GetComponent(typeof(TextMesh)) as TextMesh).text = "9999999";
-        else (textIt.GetComponent(typeof(TextMesh)) as TextMesh).text = PlayerPrefs.GetInt("Coin").ToString();
+        GameObject coinBox = GameObject.Find("CoinBox");
+        if (PlayerPrefs.GetInt("Coin") > 9999999) (coinBox.GetComponent(typeof(TextMesh)) as TextMesh).text = "9999999";
+        else (coinBox.GetComponent(typeof(TextMesh)) as TextMesh).text = PlayerPrefs.GetInt("Coin").ToString();
 
         string CurObj;
         CurObj = PlayerPrefs.GetString("LeftArm"); //show left arm

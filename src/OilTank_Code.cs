@@ -13,9 +13,9 @@ public class OilTank_Code : MonoBehaviour {
 	public Unit_Code Code;
 	// Use this for initialization
 	public void Start () {
-		GameObject Ra = GameObject.Find("Alrilio");
+		GameObject AlrilioObject = GameObject.Find("Alrilio");
 
-		Alrilio = ((Alrilio_Code) (Ra.GetComponent(typeof(Alrilio_Code))));
+		Alrilio = ((Alrilio_Code) (AlrilioObject.GetComponent(typeof(Alrilio_Code))));
 	}
 
 	public void OnTriggerEnter (Collider coll) {

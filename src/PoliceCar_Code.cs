@@ -32,8 +32,8 @@ public class PoliceCar_Code : UnityEngine.MonoBehaviour
         Alrilio = (Alrilio_Code)(AlrilioObject.GetComponent(typeof(Alrilio_Code)));
 
         // -- Main Stuffs
-        UnityEngine.GameObject G = UnityEngine.GameObject.Find("TheEye");
-        Game = (Game_Code)(G.GetComponent(typeof(Game_Code)));
+        UnityEngine.GameObject Eye = UnityEngine.GameObject.Find("TheEye");
+        Game = (Game_Code)(Eye.GetComponent(typeof(Game_Code)));
 
         Code.Speed = UnityEngine.Random.Range(-4f, -1f);
     }

@@ -15,9 +15,9 @@ public class RoadBlock_Code : MonoBehaviour {
 	public Unit_Code Code;
 	// Use this for initialization
 	public void Start () {
-		GameObject Ra = GameObject.Find("Alrilio");
+		GameObject AlrilioObject = GameObject.Find("Alrilio");
 
-		Alrilio = ((Alrilio_Code) (Ra.GetComponent(typeof(Alrilio_Code))));
+		Alrilio = ((Alrilio_Code) (AlrilioObject.GetComponent(typeof(Alrilio_Code))));
 
 		if (Ani != null) {
 			string rand = Random.Range(1, 3).ToString();

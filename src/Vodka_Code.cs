@@ -8,9 +8,9 @@ public class Vodka_Code : MonoBehaviour {
 	public bool PUNCHED;
 	// Use this for initialization
 	public void Start () {
-		GameObject Ra = GameObject.Find("Alrilio");
+		GameObject AlrilioObject = GameObject.Find("Alrilio");
 
-		Alrilio = ((Alrilio_Code) (Ra.GetComponent(typeof(Alrilio_Code))));
+		Alrilio = ((Alrilio_Code) (AlrilioObject.GetComponent(typeof(Alrilio_Code))));
 
 		transform.position = new Vector3(transform.position.x, -0.6f, transform.position.z);
 	}
