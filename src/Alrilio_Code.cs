@@ -969,7 +969,7 @@ public Array APunch;
 	public virtual void Food() {
 		//Midas
 		if(Pedal == PedalB && PlayerPrefs.GetInt("Midas") ==1) CoinGet();
-		else if(PlayerPrefs.GetInt("Sound") == 1)if(PlayerPrefs.GetInt("Sound") == 1){
+		else if(PlayerPrefs.GetInt("Sound") == 1){
 	   		var lines = Resources.LoadAll("SFX/Food");
 		 	var sound = lines[Random.Range(0, lines.Length)] as AudioClip;
 		 	audio.clip = sound;

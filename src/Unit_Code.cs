@@ -125,7 +125,6 @@ public class Unit_Code : MonoBehaviour
 				
 			
 			}
-		//split
 		if(STATE=="Punched" || STATE == "Suckered")
 			{
 				if(!PUNCHED)//checking once
